@@ -114,18 +114,22 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe tm* _localtime64(long* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetColDataLenByFieldName(void* p0, STRU_RECORDSET* p1, sbyte* p2);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetColDataLen(void* p0, STRU_RECORDSET* p1, int p2);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_IsValidCon(void* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetTableCount(void* p0);
@@ -134,10 +138,12 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetTableNameBySn(void* p0, int p1, sbyte* p2);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_RefreshTable(void* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetViewCount(void* p0);
@@ -146,65 +152,79 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetViewNameBySn(void* p0, int p1, sbyte* p2);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_CloseRecordSet(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetRecordSetCount(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
     public extern static unsafe bool TPI_MoveFirst(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
     public extern static unsafe bool TPI_MoveNext(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
     public extern static unsafe bool TPI_MovePrev(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
     public extern static unsafe bool TPI_MoveLast(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
     public extern static unsafe bool TPI_Move(STRU_RECORDSET* p0, int p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
     public extern static unsafe bool TPI_IsEOF(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
     public extern static unsafe bool TPI_IsBOF(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_Delete(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_AddNew(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_Edit(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_Update(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_CancelUpdate(STRU_RECORDSET* p0);
@@ -213,14 +233,17 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetRecordTableName(STRU_RECORDSET* p0, sbyte* p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetFieldCount(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetFieldName(STRU_RECORDSET* p0, int p1, sbyte* p2);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetFieldType(STRU_RECORDSET* p0, int p1, int* p2);
@@ -233,6 +256,7 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetTablePath(STRU_RECORDSET* p0, sbyte* p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_LockQuery(void* p0, STRU_RECORDSET* p1, int p2);
@@ -257,34 +281,42 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe void* na(uint p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_CloseDomain(void* p0, int p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_SimSearcher_Begin(void* p0, int p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_TextClassifierLearner_Init(void* p0, int p1, int p2, bool p3);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_TextClassifierLearner_ShutDown(void* p0, int p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_TextClassifierLearner_AddStructralSample_Begin(void* p0, int p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_TextClassifier_Init(void* p0, int p1, int p2, int p3);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_TextClassifier_ShutDown(void* p0, int p1, int p2);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_TextClassifier_AddStructralSample_Begin(void* p0, int p1);
@@ -297,14 +329,17 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_GetCurClassifiedText_VSMModel(void* p0, int p1, sbyte* p2, int* p3);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_VSMModelGenerator_Init(void* p0, int p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_VSMModelGenerator_ShutDown(void* p0, int p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_VSMModelGenerator_AddStructralSample_Begin(void* p0, int p1);
@@ -317,14 +352,17 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_VSMModelGenerator_AddStructralSample_EndEx(void* p0, int p1, sbyte* p2, int* p3, int p4, int p5, bool p6);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_KeyWordExtrator_Init(void* p0, int p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_KeyWordExtrator_ShutDown(void* p0, int p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_KeyWordExtrator_AddStructralSample_Begin(void* p0, int p1);
@@ -333,30 +371,37 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_TM_KeyWordExtrator_AddStructralSample_End(void* p0, int p1, sbyte* p2, int* p3, int p4, bool p5);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetRecordRelevant(void* p0, STRU_RECORDSET* p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetQuerySQL(void* p0, STRU_RECORDSET* p1, sbyte* p2, int* p3);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_IsEndPage(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_RefreshVQDataSet(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetVQRecordCount(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetVQMaxRecordCount(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_USP_GetTableCount(void* p0, int p1);
@@ -365,10 +410,12 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_USP_GetTableName(void* p0, int p1, int p2, sbyte* p3, int* p4);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_ValidateQuery(STRU_RECORDSET* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_SetRecordCount(STRU_RECORDSET* p0, int p1);
@@ -397,6 +444,7 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_CloseCon(void* p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetFieldValue(STRU_RECORDSET* p0, int p1, sbyte* p2, int p3);
@@ -421,6 +469,7 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe sbyte* strncat(sbyte* p0, sbyte* p1, uint p2);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe void* TPI_OpenCon(sbyte* p0, int p1, TPI_LOGIN_PARA p2, int* p3);
@@ -481,18 +530,22 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetViewIndex(void* p0, sbyte* p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe STRU_RECORDSET* TPI_OpenRecordSet(void* p0, sbyte* p1, int* p2);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_SetHitWordMarkFlag(STRU_RECORDSET* p0, sbyte* p1, sbyte* p2);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_SetFieldValue(STRU_RECORDSET* p0, int p1, sbyte* p2, int p3);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_SetFieldValueByName(STRU_RECORDSET* p0, sbyte* p1, sbyte* p2, int p3);
@@ -622,10 +675,12 @@ internal partial class Module
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
     public extern static unsafe bool TPI_GetRelevantWords(void* p0, sbyte* p1, sbyte* p2, int p3, int p4, int p5, int p6, sbyte* p7);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_SetCacheFields(STRU_RECORDSET* p0, sbyte* p1);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetVQRecordCountByName(STRU_RECORDSET* p0, sbyte* p1);
@@ -662,6 +717,7 @@ internal partial class Module
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe void* @new(uint p0);
 
+    [DllImport("TPIClient")]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
     public extern static unsafe int TPI_GetFieldValueByName(STRU_RECORDSET* p0, sbyte* p1, sbyte* p2, int p3);

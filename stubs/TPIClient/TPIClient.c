@@ -1,0 +1,456 @@
+/*
+ * libTPIClient.so: a stand-in for the TPI full-text database server and its native
+ * client library (TPIClient.dll), so that the TPI wrapper can run without them.
+ * It is not TPI: it serves one SQLite file, named by the environment variable
+ * TPI_DATABASE (default tpi.db in the working directory), for 127.0.0.1 and
+ * localhost on any port, and holds only the TPI_* functions that the wrapper calls.
+ * Record sets keep the rows that SQLite gives for their SQL.
+ */
+#include <sqlite3.h>
+#include <stdbool.h>
+#include <stddef.h>
+#include <stdint.h>
+#include <stdlib.h>
+#include <string.h>
+#include <strings.h>
+
+enum
+{
+    ERR_NO_SERVER = -1,
+    ERR_LOGIN = -2,
+    ERR_CONNECTION = -3,
+    ERR_SQL = -4,
+    ERR_RECORDSET = -5,
+    ERR_FIELD = -6,
+    ERR_NO_RECORD = -7
+};
+
+typedef struct
+{
+    char UserName[64];
+    char PassWord[64];
+} TPI_LOGIN_PARA;
+
+#define MAX_CONNECTIONS 64
+
+typedef struct
+{
+    sqlite3 *db;
+} Connection;
+
+/* Slot 0 stays unused: a connection handle is its slot number. */
+static Connection connections[MAX_CONNECTIONS];
+
+typedef struct
+{
+    char **values; /* NULL for an SQL NULL */
+    int *lens;
+} Row;
+
+typedef struct
+{
+    char *sql;
+    char *table; /* the one table that every field comes from, or NULL */
+    int con;     /* at byte offset 16: Module.kr and Module.ks read it back */
+    int fieldCount;
+    char **names;
+    int *types;
+    Row *rows;
+    int count; /* rows in the set */
+    int cur;   /* -1 before the first, count past the last */
+} STRU_RECORDSET;
+
+_Static_assert(offsetof(STRU_RECORDSET, con) == 16, "Module.kr reads the connection at offset 16");
+
+static Connection *connection(void *h)
+{
+    intptr_t slot = (intptr_t)h;
+    if (slot <= 0 || slot >= MAX_CONNECTIONS || connections[slot].db == NULL)
+    {
+        return NULL;
+    }
+    return &connections[slot];
+}
+
+void *TPI_OpenCon(const char *ip, int port, TPI_LOGIN_PARA login, int *err)
+{
+    (void)port;
+    const char *path = getenv("TPI_DATABASE");
+    int slot = 1;
+    *err = 0;
+    if (ip == NULL || (strcmp(ip, "127.0.0.1") != 0 && strcasecmp(ip, "localhost") != 0))
+    {
+        *err = ERR_NO_SERVER;
+        return NULL;
+    }
+    if (login.UserName[0] == '\0')
+    {
+        *err = ERR_LOGIN;
+        return NULL;
+    }
+    while (slot < MAX_CONNECTIONS && connections[slot].db != NULL)
+    {
+        slot++;
+    }
+    if (slot == MAX_CONNECTIONS)
+    {
+        *err = ERR_CONNECTION;
+        return NULL;
+    }
+    if (sqlite3_open(path != NULL && *path != '\0' ? path : "tpi.db", &connections[slot].db) != SQLITE_OK)
+    {
+        sqlite3_close(connections[slot].db);
+        connections[slot].db = NULL;
+        *err = ERR_NO_SERVER;
+        return NULL;
+    }
+    return (void *)(intptr_t)slot;
+}
+
+int TPI_IsValidCon(void *h)
+{
+    return connection(h) != NULL ? 0 : ERR_CONNECTION;
+}
+
+static int count_schema(void *h, const char *type)
+{
+    Connection *c = connection(h);
+    sqlite3_stmt *stmt;
+    int n = ERR_SQL;
+    if (c == NULL)
+    {
+        return ERR_CONNECTION;
+    }
+    if (sqlite3_prepare_v2(c->db, "SELECT count(*) FROM sqlite_master WHERE type = ? AND name NOT LIKE 'sqlite_%'", -1, &stmt, NULL) == SQLITE_OK)
+    {
+        sqlite3_bind_text(stmt, 1, type, -1, SQLITE_STATIC);
+        if (sqlite3_step(stmt) == SQLITE_ROW)
+        {
+            n = sqlite3_column_int(stmt, 0);
+        }
+    }
+    sqlite3_finalize(stmt);
+    return n;
+}
+
+int TPI_GetTableCount(void *h)
+{
+    return count_schema(h, "table");
+}
+
+int TPI_GetViewCount(void *h)
+{
+    return count_schema(h, "view");
+}
+
+int TPI_RefreshTable(void *h)
+{
+    return TPI_IsValidCon(h);
+}
+
+/* A USP link leads back to the same file. */
+int TPI_USP_GetTableCount(void *h, int hUsp)
+{
+    return hUsp < 0 ? ERR_CONNECTION : TPI_GetTableCount(h);
+}
+
+static int field_type(const char *declared)
+{
+    static const struct { const char *name; int code; } codes[] = {
+        { "CHAR", 0 }, { "VARCHAR", 1 }, { "INT", 3 }, { "INTEGER", 3 }, { "DATE", 4 }, { "TIME", 5 },
+        { "REAL", 6 }, { "FLOAT", 6 }, { "NUM", 6 }, { "TEXT", 8 }, { "BLOB", 9 } };
+    size_t len = declared != NULL ? strcspn(declared, "( ") : 0;
+    for (size_t i = 0; i < sizeof codes / sizeof codes[0]; i++)
+    {
+        if (strlen(codes[i].name) == len && strncasecmp(declared, codes[i].name, len) == 0)
+        {
+            return codes[i].code;
+        }
+    }
+    return 7;
+}
+
+static char *copy_bytes(const void *bytes, int len)
+{
+    char *copy = malloc((size_t)len + 1);
+    memcpy(copy, bytes, (size_t)len);
+    copy[len] = '\0';
+    return copy;
+}
+
+static void free_row(Row *row, int fieldCount)
+{
+    for (int i = 0; i < fieldCount; i++)
+    {
+        free(row->values[i]);
+    }
+    free(row->values);
+    free(row->lens);
+}
+
+static void free_rows(STRU_RECORDSET *rs)
+{
+    for (int r = 0; r < rs->count; r++)
+    {
+        free_row(&rs->rows[r], rs->fieldCount);
+    }
+    free(rs->rows);
+    rs->rows = NULL;
+    rs->count = 0;
+}
+
+/* Runs the set's SQL and keeps the rows it gives; the current record is the first. */
+static int load(STRU_RECORDSET *rs)
+{
+    sqlite3_stmt *stmt;
+    int capacity = 0, step;
+    if (sqlite3_prepare_v2(connections[rs->con].db, rs->sql, -1, &stmt, NULL) != SQLITE_OK || stmt == NULL)
+    {
+        sqlite3_finalize(stmt);
+        return ERR_SQL;
+    }
+    free_rows(rs);
+    if (rs->names == NULL)
+    {
+        rs->fieldCount = sqlite3_column_count(stmt);
+        rs->names = calloc((size_t)rs->fieldCount + 1, sizeof(char *));
+        rs->types = calloc((size_t)rs->fieldCount + 1, sizeof(int));
+        for (int i = 0; i < rs->fieldCount; i++)
+        {
+            const char *table = sqlite3_column_table_name(stmt, i);
+            rs->names[i] = strdup(sqlite3_column_name(stmt, i));
+            rs->types[i] = field_type(sqlite3_column_decltype(stmt, i));
+            if (i == 0 && table != NULL)
+            {
+                rs->table = strdup(table);
+            }
+            else if (rs->table != NULL && (table == NULL || strcmp(table, rs->table) != 0))
+            {
+                free(rs->table);
+                rs->table = NULL;
+            }
+        }
+    }
+    while ((step = sqlite3_step(stmt)) == SQLITE_ROW)
+    {
+        Row *row;
+        if (rs->count == capacity)
+        {
+            capacity = capacity * 2 + 16;
+            rs->rows = realloc(rs->rows, (size_t)capacity * sizeof(Row));
+        }
+        row = &rs->rows[rs->count++];
+        row->values = calloc((size_t)rs->fieldCount + 1, sizeof(char *));
+        row->lens = calloc((size_t)rs->fieldCount + 1, sizeof(int));
+        for (int i = 0; i < rs->fieldCount; i++)
+        {
+            if (sqlite3_column_type(stmt, i) != SQLITE_NULL)
+            {
+                const void *bytes = sqlite3_column_blob(stmt, i);
+                row->lens[i] = sqlite3_column_bytes(stmt, i);
+                row->values[i] = copy_bytes(bytes, row->lens[i]);
+            }
+        }
+    }
+    sqlite3_finalize(stmt);
+    rs->cur = 0;
+    return step == SQLITE_DONE ? rs->count : ERR_SQL;
+}
+
+int TPI_CloseRecordSet(STRU_RECORDSET *rs)
+{
+    free_rows(rs);
+    for (int i = 0; i < rs->fieldCount; i++)
+    {
+        free(rs->names[i]);
+    }
+    free(rs->names);
+    free(rs->types);
+    free(rs->table);
+    free(rs->sql);
+    free(rs);
+    return 0;
+}
+
+STRU_RECORDSET *TPI_OpenRecordSet(void *h, const char *sql, int *err)
+{
+    STRU_RECORDSET *rs;
+    if (connection(h) == NULL)
+    {
+        *err = ERR_CONNECTION;
+        return NULL;
+    }
+    rs = calloc(1, sizeof *rs);
+    rs->sql = strdup(sql);
+    rs->con = (int)(intptr_t)h;
+    *err = load(rs);
+    if (*err < 0)
+    {
+        TPI_CloseRecordSet(rs);
+        return NULL;
+    }
+    *err = 0;
+    return rs;
+}
+
+int TPI_GetRecordSetCount(STRU_RECORDSET *rs)
+{
+    return rs->count;
+}
+
+bool TPI_Move(STRU_RECORDSET *rs, int n)
+{
+    if (n < 0 || n >= rs->count)
+    {
+        return false;
+    }
+    rs->cur = n;
+    return true;
+}
+
+bool TPI_MoveFirst(STRU_RECORDSET *rs)
+{
+    return TPI_Move(rs, 0);
+}
+
+bool TPI_MoveLast(STRU_RECORDSET *rs)
+{
+    return TPI_Move(rs, rs->count - 1);
+}
+
+bool TPI_MoveNext(STRU_RECORDSET *rs)
+{
+    if (rs->cur < rs->count)
+    {
+        rs->cur++;
+    }
+    return rs->cur < rs->count;
+}
+
+bool TPI_MovePrev(STRU_RECORDSET *rs)
+{
+    if (rs->cur >= 0)
+    {
+        rs->cur--;
+    }
+    return rs->cur >= 0;
+}
+
+bool TPI_IsEOF(STRU_RECORDSET *rs)
+{
+    return rs->cur >= rs->count;
+}
+
+bool TPI_IsBOF(STRU_RECORDSET *rs)
+{
+    return rs->cur < 0;
+}
+
+int TPI_GetFieldCount(STRU_RECORDSET *rs)
+{
+    return rs->fieldCount;
+}
+
+int TPI_GetFieldName(STRU_RECORDSET *rs, int index, char *buf)
+{
+    if (index < 0 || index >= rs->fieldCount)
+    {
+        return ERR_FIELD;
+    }
+    strncpy(buf, rs->names[index], 255);
+    buf[255] = '\0';
+    return 0;
+}
+
+int TPI_GetFieldType(STRU_RECORDSET *rs, int index, int *type)
+{
+    if (index < 0 || index >= rs->fieldCount)
+    {
+        return ERR_FIELD;
+    }
+    *type = rs->types[index];
+    return 0;
+}
+
+static int field_index(STRU_RECORDSET *rs, const char *name)
+{
+    for (int i = 0; i < rs->fieldCount; i++)
+    {
+        if (strcasecmp(rs->names[i], name) == 0)
+        {
+            return i;
+        }
+    }
+    return ERR_FIELD;
+}
+
+/* The current record's value of a field: its bytes and length, or a negative code. */
+static int current_value(STRU_RECORDSET *rs, int index, const char **value)
+{
+    if (index < 0 || index >= rs->fieldCount)
+    {
+        return ERR_FIELD;
+    }
+    if (rs->cur < 0 || rs->cur >= rs->count)
+    {
+        return ERR_NO_RECORD;
+    }
+    *value = rs->rows[rs->cur].values[index];
+    return rs->rows[rs->cur].lens[index];
+}
+
+int TPI_GetColDataLen(void *h, STRU_RECORDSET *rs, int index)
+{
+    const char *value;
+    (void)h;
+    return current_value(rs, index, &value);
+}
+
+int TPI_GetColDataLenByFieldName(void *h, STRU_RECORDSET *rs, const char *name)
+{
+    return TPI_GetColDataLen(h, rs, field_index(rs, name));
+}
+
+int TPI_GetFieldValue(STRU_RECORDSET *rs, int index, char *buf, int len)
+{
+    const char *value;
+    int n = current_value(rs, index, &value);
+    if (n < 0)
+    {
+        return n;
+    }
+    if (len <= 0)
+    {
+        return ERR_FIELD;
+    }
+    if (n > len - 1)
+    {
+        n = len - 1;
+    }
+    if (n > 0)
+    {
+        memcpy(buf, value, (size_t)n);
+    }
+    buf[n] = '\0';
+    return n;
+}
+
+int TPI_GetFieldValueByName(STRU_RECORDSET *rs, const char *name, char *buf, int len)
+{
+    return TPI_GetFieldValue(rs, field_index(rs, name), buf, len);
+}
+
+/* *len holds the buffer's size going in, the SQL's byte length coming out. */
+int TPI_GetQuerySQL(void *h, STRU_RECORDSET *rs, char *buf, int *len)
+{
+    int n = (int)strlen(rs->sql);
+    (void)h;
+    if (buf != NULL && *len > 0)
+    {
+        int copied = n < *len - 1 ? n : *len - 1;
+        memcpy(buf, rs->sql, (size_t)copied);
+        buf[copied] = '\0';
+    }
+    *len = n;
+    return 0;
+}

@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using TPI;
+using Xunit;
+
+// The stand-in reads TPI_DATABASE from the process environment, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TpiClientWrapper.Tests
+{
+    internal static class Server
+    {
+        // Connects a new client to a database file of its own, after running the given SQL on it.
+        public static Client Connect(params string[] sql)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "tpi-test-" + Guid.NewGuid().ToString("N") + ".db");
+            Environment.SetEnvironmentVariable("TPI_DATABASE", path);
+            Client client = new Client();
+            Assert.True(client.Connect());
+            foreach (string statement in sql)
+            {
+                Assert.True(Open(client, statement).Close());
+            }
+            return client;
+        }
+
+        public static RecordSet Open(Client client, string sql)
+        {
+            RecordSet recordSet = new RecordSet(-1);
+            Assert.True(recordSet.Open(sql, client), "open failed: " + client.LastErrorCode);
+            return recordSet;
+        }
+
+        public const string Books = "CREATE TABLE book (title VARCHAR(80), year INT)";
+        public const string ThreeBooks = "INSERT INTO book VALUES ('Dune', 1965), ('三体', 2008), ('Solaris', 1961)";
+    }
+}
