@@ -7,6 +7,7 @@
  * Record sets keep the rows that SQLite gives for their SQL.
  */
 #include <sqlite3.h>
+#include <ctype.h>
 #include <stdbool.h>
 #include <stddef.h>
 #include <stdint.h>
@@ -22,7 +23,17 @@ enum
     ERR_SQL = -4,
     ERR_RECORDSET = -5,
     ERR_FIELD = -6,
-    ERR_NO_RECORD = -7
+    ERR_NO_RECORD = -7,
+    ERR_LOCKED = -8,
+    ERR_READ_ONLY = -9,
+    ERR_NOT_EDITING = -10
+};
+
+enum
+{
+    EDIT_NONE,
+    EDIT_ADD,
+    EDIT_CHANGE
 };
 
 typedef struct
@@ -43,6 +54,7 @@ static Connection connections[MAX_CONNECTIONS];
 
 typedef struct
 {
+    sqlite3_int64 rowid;
     char **values; /* NULL for an SQL NULL */
     int *lens;
 } Row;
@@ -54,10 +66,15 @@ typedef struct
     int con;     /* at byte offset 16: Module.kr and Module.ks read it back */
     int fieldCount;
     char **names;
+    char **columns; /* each field's column in the table */
     int *types;
     Row *rows;
     int count; /* rows in the set */
     int cur;   /* -1 before the first, count past the last */
+    bool editable; /* a SELECT over one table, whose rows carry their rowid */
+    bool locked;
+    int editing;
+    Row pending; /* the new or changed record; a NULL value is a field not set */
 } STRU_RECORDSET;
 
 _Static_assert(offsetof(STRU_RECORDSET, con) == 16, "Module.kr reads the connection at offset 16");
@@ -180,12 +197,13 @@ static char *copy_bytes(const void *bytes, int len)
 
 static void free_row(Row *row, int fieldCount)
 {
-    for (int i = 0; i < fieldCount; i++)
+    for (int i = 0; row->values != NULL && i < fieldCount; i++)
     {
         free(row->values[i]);
     }
     free(row->values);
     free(row->lens);
+    memset(row, 0, sizeof *row);
 }
 
 static void free_rows(STRU_RECORDSET *rs)
@@ -199,58 +217,97 @@ static void free_rows(STRU_RECORDSET *rs)
     rs->count = 0;
 }
 
+static void describe(STRU_RECORDSET *rs, sqlite3_stmt *stmt)
+{
+    rs->fieldCount = sqlite3_column_count(stmt);
+    rs->names = calloc((size_t)rs->fieldCount + 1, sizeof(char *));
+    rs->columns = calloc((size_t)rs->fieldCount + 1, sizeof(char *));
+    rs->types = calloc((size_t)rs->fieldCount + 1, sizeof(int));
+    for (int i = 0; i < rs->fieldCount; i++)
+    {
+        const char *table = sqlite3_column_table_name(stmt, i);
+        rs->names[i] = strdup(sqlite3_column_name(stmt, i));
+        rs->columns[i] = table != NULL ? strdup(sqlite3_column_origin_name(stmt, i)) : NULL;
+        rs->types[i] = field_type(sqlite3_column_decltype(stmt, i));
+        if (i == 0 && table != NULL)
+        {
+            rs->table = strdup(table);
+        }
+        else if (rs->table != NULL && (table == NULL || strcmp(table, rs->table) != 0))
+        {
+            free(rs->table);
+            rs->table = NULL;
+        }
+    }
+}
+
+/* Prepares the set's SQL; a SELECT over one table gets the rowid as an extra first column. */
+static sqlite3_stmt *prepare(STRU_RECORDSET *rs)
+{
+    sqlite3 *db = connections[rs->con].db;
+    const char *sql = rs->sql + strspn(rs->sql, " \t\r\n");
+    sqlite3_stmt *stmt, *withRowid;
+    rs->editable = false;
+    if (sqlite3_prepare_v2(db, sql, -1, &stmt, NULL) != SQLITE_OK || stmt == NULL)
+    {
+        sqlite3_finalize(stmt);
+        return NULL;
+    }
+    if (rs->names == NULL)
+    {
+        describe(rs, stmt);
+    }
+    if (rs->table != NULL && strncasecmp(sql, "SELECT", 6) == 0 && isspace((unsigned char)sql[6]))
+    {
+        char *text = sqlite3_mprintf("SELECT \"%w\".rowid, %s", rs->table, sql + 7);
+        if (sqlite3_prepare_v2(db, text, -1, &withRowid, NULL) == SQLITE_OK)
+        {
+            sqlite3_finalize(stmt);
+            stmt = withRowid;
+            rs->editable = true;
+        }
+        sqlite3_free(text);
+    }
+    return stmt;
+}
+
+/* Fills a row from the statement's current result, whose fields start at column first. */
+static void fill_row(Row *row, sqlite3_stmt *stmt, int first, int fieldCount)
+{
+    row->rowid = first > 0 ? sqlite3_column_int64(stmt, 0) : 0;
+    row->values = calloc((size_t)fieldCount + 1, sizeof(char *));
+    row->lens = calloc((size_t)fieldCount + 1, sizeof(int));
+    for (int i = 0; i < fieldCount; i++)
+    {
+        if (sqlite3_column_type(stmt, first + i) != SQLITE_NULL)
+        {
+            const void *bytes = sqlite3_column_blob(stmt, first + i);
+            row->lens[i] = sqlite3_column_bytes(stmt, first + i);
+            row->values[i] = copy_bytes(bytes, row->lens[i]);
+        }
+    }
+}
+
+static Row *append_row(STRU_RECORDSET *rs)
+{
+    rs->rows = realloc(rs->rows, ((size_t)rs->count + 1) * sizeof(Row));
+    memset(&rs->rows[rs->count], 0, sizeof(Row));
+    return &rs->rows[rs->count++];
+}
+
 /* Runs the set's SQL and keeps the rows it gives; the current record is the first. */
 static int load(STRU_RECORDSET *rs)
 {
-    sqlite3_stmt *stmt;
-    int capacity = 0, step;
-    if (sqlite3_prepare_v2(connections[rs->con].db, rs->sql, -1, &stmt, NULL) != SQLITE_OK || stmt == NULL)
+    sqlite3_stmt *stmt = prepare(rs);
+    int step;
+    if (stmt == NULL)
     {
-        sqlite3_finalize(stmt);
         return ERR_SQL;
     }
     free_rows(rs);
-    if (rs->names == NULL)
-    {
-        rs->fieldCount = sqlite3_column_count(stmt);
-        rs->names = calloc((size_t)rs->fieldCount + 1, sizeof(char *));
-        rs->types = calloc((size_t)rs->fieldCount + 1, sizeof(int));
-        for (int i = 0; i < rs->fieldCount; i++)
-        {
-            const char *table = sqlite3_column_table_name(stmt, i);
-            rs->names[i] = strdup(sqlite3_column_name(stmt, i));
-            rs->types[i] = field_type(sqlite3_column_decltype(stmt, i));
-            if (i == 0 && table != NULL)
-            {
-                rs->table = strdup(table);
-            }
-            else if (rs->table != NULL && (table == NULL || strcmp(table, rs->table) != 0))
-            {
-                free(rs->table);
-                rs->table = NULL;
-            }
-        }
-    }
     while ((step = sqlite3_step(stmt)) == SQLITE_ROW)
     {
-        Row *row;
-        if (rs->count == capacity)
-        {
-            capacity = capacity * 2 + 16;
-            rs->rows = realloc(rs->rows, (size_t)capacity * sizeof(Row));
-        }
-        row = &rs->rows[rs->count++];
-        row->values = calloc((size_t)rs->fieldCount + 1, sizeof(char *));
-        row->lens = calloc((size_t)rs->fieldCount + 1, sizeof(int));
-        for (int i = 0; i < rs->fieldCount; i++)
-        {
-            if (sqlite3_column_type(stmt, i) != SQLITE_NULL)
-            {
-                const void *bytes = sqlite3_column_blob(stmt, i);
-                row->lens[i] = sqlite3_column_bytes(stmt, i);
-                row->values[i] = copy_bytes(bytes, row->lens[i]);
-            }
-        }
+        fill_row(append_row(rs), stmt, rs->editable ? 1 : 0, rs->fieldCount);
     }
     sqlite3_finalize(stmt);
     rs->cur = 0;
@@ -260,11 +317,14 @@ static int load(STRU_RECORDSET *rs)
 int TPI_CloseRecordSet(STRU_RECORDSET *rs)
 {
     free_rows(rs);
+    free_row(&rs->pending, rs->fieldCount);
     for (int i = 0; i < rs->fieldCount; i++)
     {
         free(rs->names[i]);
+        free(rs->columns[i]);
     }
     free(rs->names);
+    free(rs->columns);
     free(rs->types);
     free(rs->table);
     free(rs->sql);
@@ -452,5 +512,199 @@ int TPI_GetQuerySQL(void *h, STRU_RECORDSET *rs, char *buf, int *len)
         buf[copied] = '\0';
     }
     *len = n;
+    return 0;
+}
+
+/* 0 when the set may write to its table, on its current record if needsRecord. */
+static int check_writable(STRU_RECORDSET *rs, bool needsRecord)
+{
+    if (rs->locked)
+    {
+        return ERR_LOCKED;
+    }
+    if (!rs->editable)
+    {
+        return ERR_READ_ONLY;
+    }
+    if (needsRecord && (rs->cur < 0 || rs->cur >= rs->count))
+    {
+        return ERR_NO_RECORD;
+    }
+    return 0;
+}
+
+static int begin_edit(STRU_RECORDSET *rs, int mode)
+{
+    int result = check_writable(rs, mode == EDIT_CHANGE);
+    if (result < 0)
+    {
+        return result;
+    }
+    free_row(&rs->pending, rs->fieldCount);
+    rs->pending.values = calloc((size_t)rs->fieldCount + 1, sizeof(char *));
+    rs->pending.lens = calloc((size_t)rs->fieldCount + 1, sizeof(int));
+    rs->editing = mode;
+    return 0;
+}
+
+int TPI_AddNew(STRU_RECORDSET *rs)
+{
+    return begin_edit(rs, EDIT_ADD);
+}
+
+int TPI_Edit(STRU_RECORDSET *rs)
+{
+    return begin_edit(rs, EDIT_CHANGE);
+}
+
+int TPI_CancelUpdate(STRU_RECORDSET *rs)
+{
+    free_row(&rs->pending, rs->fieldCount);
+    rs->editing = EDIT_NONE;
+    return 0;
+}
+
+int TPI_SetFieldValue(STRU_RECORDSET *rs, int index, const char *value, int len)
+{
+    if (rs->editing == EDIT_NONE)
+    {
+        return ERR_NOT_EDITING;
+    }
+    if (index < 0 || index >= rs->fieldCount)
+    {
+        return ERR_FIELD;
+    }
+    free(rs->pending.values[index]);
+    rs->pending.values[index] = copy_bytes(value, len);
+    rs->pending.lens[index] = len;
+    return 0;
+}
+
+int TPI_SetFieldValueByName(STRU_RECORDSET *rs, const char *name, const char *value, int len)
+{
+    return TPI_SetFieldValue(rs, field_index(rs, name), value, len);
+}
+
+/* Reads the record with the given rowid back from the set's table. */
+static int read_row(STRU_RECORDSET *rs, sqlite3_int64 rowid, Row *row)
+{
+    sqlite3_str *sql = sqlite3_str_new(NULL);
+    sqlite3_stmt *stmt;
+    int result = ERR_SQL;
+    sqlite3_str_appendall(sql, "SELECT rowid");
+    for (int i = 0; i < rs->fieldCount; i++)
+    {
+        sqlite3_str_appendf(sql, ", \"%w\"", rs->columns[i]);
+    }
+    sqlite3_str_appendf(sql, " FROM \"%w\" WHERE rowid = %lld", rs->table, rowid);
+    char *text = sqlite3_str_finish(sql);
+    if (sqlite3_prepare_v2(connections[rs->con].db, text, -1, &stmt, NULL) == SQLITE_OK && sqlite3_step(stmt) == SQLITE_ROW)
+    {
+        fill_row(row, stmt, 1, rs->fieldCount);
+        result = 0;
+    }
+    sqlite3_finalize(stmt);
+    sqlite3_free(text);
+    return result;
+}
+
+/* Runs SQL on the set's table, with the fields set in the pending record bound in order. */
+static int write_pending(STRU_RECORDSET *rs, char *text)
+{
+    sqlite3_stmt *stmt;
+    int result = ERR_SQL, n = 0;
+    if (sqlite3_prepare_v2(connections[rs->con].db, text, -1, &stmt, NULL) == SQLITE_OK)
+    {
+        for (int i = 0; i < rs->fieldCount; i++)
+        {
+            if (rs->pending.values[i] != NULL)
+            {
+                sqlite3_bind_text(stmt, ++n, rs->pending.values[i], rs->pending.lens[i], SQLITE_TRANSIENT);
+            }
+        }
+        result = sqlite3_step(stmt) == SQLITE_DONE ? 0 : ERR_SQL;
+    }
+    sqlite3_finalize(stmt);
+    sqlite3_free(text);
+    return result;
+}
+
+/* Writes the new or changed record to the table; the set shows it as the current record. */
+int TPI_Update(STRU_RECORDSET *rs)
+{
+    sqlite3_str *columns, *values;
+    sqlite3_int64 rowid;
+    int result;
+    if (rs->editing == EDIT_NONE)
+    {
+        return ERR_NOT_EDITING;
+    }
+    columns = sqlite3_str_new(NULL);
+    values = sqlite3_str_new(NULL);
+    for (int i = 0; i < rs->fieldCount; i++)
+    {
+        if (rs->pending.values[i] != NULL)
+        {
+            const char *comma = sqlite3_str_length(columns) > 0 ? ", " : "";
+            sqlite3_str_appendf(columns, "%s\"%w\"", comma, rs->columns[i]);
+            sqlite3_str_appendf(values, "%s?", comma);
+        }
+    }
+    char *names = sqlite3_str_finish(columns), *marks = sqlite3_str_finish(values);
+    if (rs->editing == EDIT_ADD)
+    {
+        result = write_pending(rs, names == NULL ? sqlite3_mprintf("INSERT INTO \"%w\" DEFAULT VALUES", rs->table)
+                                                 : sqlite3_mprintf("INSERT INTO \"%w\" (%s) VALUES (%s)", rs->table, names, marks));
+        rowid = sqlite3_last_insert_rowid(connections[rs->con].db);
+    }
+    else
+    {
+        rowid = rs->rows[rs->cur].rowid;
+        result = names == NULL ? 0 : write_pending(rs, sqlite3_mprintf("UPDATE \"%w\" SET (%s) = (%s) WHERE rowid = %lld", rs->table, names, marks, rowid));
+    }
+    sqlite3_free(names);
+    sqlite3_free(marks);
+    if (result < 0)
+    {
+        return result;
+    }
+    if (rs->editing == EDIT_ADD)
+    {
+        rs->cur = rs->count;
+        append_row(rs);
+    }
+    else
+    {
+        free_row(&rs->rows[rs->cur], rs->fieldCount);
+    }
+    result = read_row(rs, rowid, &rs->rows[rs->cur]);
+    TPI_CancelUpdate(rs);
+    return result;
+}
+
+int TPI_Delete(STRU_RECORDSET *rs)
+{
+    char *text;
+    int result = check_writable(rs, true);
+    if (result < 0)
+    {
+        return result;
+    }
+    text = sqlite3_mprintf("DELETE FROM \"%w\" WHERE rowid = %lld", rs->table, rs->rows[rs->cur].rowid);
+    result = sqlite3_exec(connections[rs->con].db, text, NULL, NULL, NULL) == SQLITE_OK ? 0 : ERR_SQL;
+    sqlite3_free(text);
+    if (result == 0)
+    {
+        free_row(&rs->rows[rs->cur], rs->fieldCount);
+        memmove(&rs->rows[rs->cur], &rs->rows[rs->cur + 1], (size_t)(rs->count - rs->cur - 1) * sizeof(Row));
+        rs->count--;
+    }
+    return result;
+}
+
+int TPI_LockQuery(void *h, STRU_RECORDSET *rs, int lock)
+{
+    (void)h;
+    rs->locked = lock != 0;
     return 0;
 }

@@ -31,6 +31,24 @@ namespace TpiClientWrapper.Tests
             return recordSet;
         }
 
+        // Each record of the SQL's result as its values joined by '|'.
+        public static string[] Records(Client client, string sql)
+        {
+            RecordSet recordSet = Open(client, sql);
+            var records = new System.Collections.Generic.List<string>();
+            for (; !recordSet.IsEOF(); recordSet.MoveNext())
+            {
+                var values = new string[recordSet.GetFieldCount()];
+                for (int i = 0; i < values.Length; i++)
+                {
+                    values[i] = recordSet.GetValue(i);
+                }
+                records.Add(string.Join("|", values));
+            }
+            recordSet.Close();
+            return records.ToArray();
+        }
+
         public const string Books = "CREATE TABLE book (title VARCHAR(80), year INT)";
         public const string ThreeBooks = "INSERT INTO book VALUES ('Dune', 1965), ('三体', 2008), ('Solaris', 1961)";
     }
