@@ -71,10 +71,17 @@ typedef struct
     Row *rows;
     int count; /* rows in the set */
     int cur;   /* -1 before the first, count past the last */
+    int total; /* records in the whole result */
+    int limit; /* the most records the set keeps, 0 for all */
     bool editable; /* a SELECT over one table, whose rows carry their rowid */
     bool locked;
     int editing;
     Row pending; /* the new or changed record; a NULL value is a field not set */
+    char **words; /* the search words: the quoted literals of the WHERE clause */
+    int wordCount;
+    char *prefix; /* hit-word marks */
+    char *endfix;
+    char *marked; /* the last value given with its marks */
 } STRU_RECORDSET;
 
 _Static_assert(offsetof(STRU_RECORDSET, con) == 16, "Module.kr reads the connection at offset 16");
@@ -305,9 +312,14 @@ static int load(STRU_RECORDSET *rs)
         return ERR_SQL;
     }
     free_rows(rs);
+    rs->total = 0;
     while ((step = sqlite3_step(stmt)) == SQLITE_ROW)
     {
-        fill_row(append_row(rs), stmt, rs->editable ? 1 : 0, rs->fieldCount);
+        if (rs->limit <= 0 || rs->count < rs->limit)
+        {
+            fill_row(append_row(rs), stmt, rs->editable ? 1 : 0, rs->fieldCount);
+        }
+        rs->total++;
     }
     sqlite3_finalize(stmt);
     rs->cur = 0;
@@ -325,11 +337,62 @@ int TPI_CloseRecordSet(STRU_RECORDSET *rs)
     }
     free(rs->names);
     free(rs->columns);
+    for (int i = 0; i < rs->wordCount; i++)
+    {
+        free(rs->words[i]);
+    }
+    free(rs->words);
+    free(rs->prefix);
+    free(rs->endfix);
+    sqlite3_free(rs->marked);
     free(rs->types);
     free(rs->table);
     free(rs->sql);
     free(rs);
     return 0;
+}
+
+/* A search word is a quoted literal after WHERE, with its % removed. */
+static void find_search_words(STRU_RECORDSET *rs)
+{
+    const char *p = rs->sql;
+    bool inWhere = false;
+    while (*p != '\0')
+    {
+        if (*p == '\'')
+        {
+            char *word = malloc(strlen(p));
+            int n = 0;
+            for (p++; *p != '\0' && !(*p == '\'' && p[1] != '\''); p++)
+            {
+                p += *p == '\''; /* '' stands for one quote */
+                if (*p != '%')
+                {
+                    word[n++] = *p;
+                }
+            }
+            p += *p != '\0';
+            word[n] = '\0';
+            if (inWhere && n > 0)
+            {
+                rs->words = realloc(rs->words, ((size_t)rs->wordCount + 1) * sizeof(char *));
+                rs->words[rs->wordCount++] = word;
+            }
+            else
+            {
+                free(word);
+            }
+        }
+        else if (strncasecmp(p, "WHERE", 5) == 0 && (p == rs->sql || !isalnum((unsigned char)p[-1])) && !isalnum((unsigned char)p[5]))
+        {
+            inWhere = true;
+            p += 5;
+        }
+        else
+        {
+            p++;
+        }
+    }
 }
 
 STRU_RECORDSET *TPI_OpenRecordSet(void *h, const char *sql, int *err)
@@ -343,6 +406,7 @@ STRU_RECORDSET *TPI_OpenRecordSet(void *h, const char *sql, int *err)
     rs = calloc(1, sizeof *rs);
     rs->sql = strdup(sql);
     rs->con = (int)(intptr_t)h;
+    find_search_words(rs);
     *err = load(rs);
     if (*err < 0)
     {
@@ -444,9 +508,42 @@ static int field_index(STRU_RECORDSET *rs, const char *name)
     return ERR_FIELD;
 }
 
-/* The current record's value of a field: its bytes and length, or a negative code. */
+/* Counts the search words in a value; with out, also writes the value with each one between the marks. */
+static int scan_words(STRU_RECORDSET *rs, const char *value, int len, sqlite3_str *out)
+{
+    int hits = 0;
+    for (int i = 0; i < len;)
+    {
+        int w = 0, n = 0;
+        for (; w < rs->wordCount; w++)
+        {
+            n = (int)strlen(rs->words[w]);
+            if (n <= len - i && strncasecmp(value + i, rs->words[w], (size_t)n) == 0)
+            {
+                break;
+            }
+        }
+        if (w == rs->wordCount)
+        {
+            n = 1;
+        }
+        else
+        {
+            hits++;
+        }
+        if (out != NULL)
+        {
+            sqlite3_str_appendf(out, "%s%.*s%s", w < rs->wordCount ? rs->prefix : "", n, value + i, w < rs->wordCount ? rs->endfix : "");
+        }
+        i += n;
+    }
+    return hits;
+}
+
+/* The current record's value of a field, with its hit-word marks: its bytes and length, or a negative code. */
 static int current_value(STRU_RECORDSET *rs, int index, const char **value)
 {
+    int len;
     if (index < 0 || index >= rs->fieldCount)
     {
         return ERR_FIELD;
@@ -456,7 +553,17 @@ static int current_value(STRU_RECORDSET *rs, int index, const char **value)
         return ERR_NO_RECORD;
     }
     *value = rs->rows[rs->cur].values[index];
-    return rs->rows[rs->cur].lens[index];
+    len = rs->rows[rs->cur].lens[index];
+    if (rs->prefix != NULL && *value != NULL)
+    {
+        sqlite3_str *out = sqlite3_str_new(NULL);
+        scan_words(rs, *value, len, out);
+        len = sqlite3_str_length(out);
+        sqlite3_free(rs->marked);
+        rs->marked = sqlite3_str_finish(out);
+        *value = rs->marked;
+    }
+    return len;
 }
 
 int TPI_GetColDataLen(void *h, STRU_RECORDSET *rs, int index)
@@ -672,6 +779,7 @@ int TPI_Update(STRU_RECORDSET *rs)
     {
         rs->cur = rs->count;
         append_row(rs);
+        rs->total++;
     }
     else
     {
@@ -698,6 +806,7 @@ int TPI_Delete(STRU_RECORDSET *rs)
         free_row(&rs->rows[rs->cur], rs->fieldCount);
         memmove(&rs->rows[rs->cur], &rs->rows[rs->cur + 1], (size_t)(rs->count - rs->cur - 1) * sizeof(Row));
         rs->count--;
+        rs->total--;
     }
     return result;
 }
@@ -707,4 +816,87 @@ int TPI_LockQuery(void *h, STRU_RECORDSET *rs, int lock)
     (void)h;
     rs->locked = lock != 0;
     return 0;
+}
+
+int TPI_SetHitWordMarkFlag(STRU_RECORDSET *rs, const char *prefix, const char *endfix)
+{
+    free(rs->prefix);
+    free(rs->endfix);
+    rs->prefix = strdup(prefix);
+    rs->endfix = strdup(endfix);
+    return 0;
+}
+
+/* How often the search words occur in the current record. */
+int TPI_GetRecordRelevant(void *h, STRU_RECORDSET *rs)
+{
+    int hits = 0;
+    (void)h;
+    if (rs->cur < 0 || rs->cur >= rs->count)
+    {
+        return ERR_NO_RECORD;
+    }
+    for (int i = 0; i < rs->fieldCount; i++)
+    {
+        hits += scan_words(rs, rs->rows[rs->cur].values[i], rs->rows[rs->cur].lens[i], NULL);
+    }
+    return hits;
+}
+
+/* 0 when each name of the comma-separated list is a field of the set. */
+int TPI_SetCacheFields(STRU_RECORDSET *rs, const char *fields)
+{
+    char *list = strdup(fields), *rest = list, *name;
+    int result = 0;
+    while (result == 0 && (name = strsep(&rest, ",")) != NULL)
+    {
+        name += strspn(name, " ");
+        name[strcspn(name, " ")] = '\0';
+        result = field_index(rs, name) < 0 ? ERR_FIELD : 0;
+    }
+    free(list);
+    return result;
+}
+
+/* The set keeps at most the first n records of its result (n <= 0: all); gives how many it keeps. */
+int TPI_SetRecordCount(STRU_RECORDSET *rs, int n)
+{
+    rs->limit = n;
+    return load(rs);
+}
+
+int TPI_IsEndPage(STRU_RECORDSET *rs)
+{
+    return rs->count == rs->total ? 1 : 0;
+}
+
+/* Runs the SQL again; gives the new count of the result. */
+int TPI_RefreshVQDataSet(STRU_RECORDSET *rs)
+{
+    int result = load(rs);
+    return result < 0 ? result : rs->total;
+}
+
+int TPI_GetVQRecordCount(STRU_RECORDSET *rs)
+{
+    return rs->total;
+}
+
+int TPI_GetVQMaxRecordCount(STRU_RECORDSET *rs)
+{
+    return rs->limit > 0 ? rs->limit : rs->total;
+}
+
+int TPI_GetVQRecordCountByName(STRU_RECORDSET *rs, const char *name)
+{
+    return rs->table != NULL && strcasecmp(rs->table, name) == 0 ? rs->total : 0;
+}
+
+/* 0 while the SQL still prepares against the file. */
+int TPI_ValidateQuery(STRU_RECORDSET *rs)
+{
+    sqlite3_stmt *stmt;
+    int result = sqlite3_prepare_v2(connections[rs->con].db, rs->sql, -1, &stmt, NULL) == SQLITE_OK ? 0 : ERR_SQL;
+    sqlite3_finalize(stmt);
+    return result;
 }
