@@ -26,7 +26,10 @@ enum
     ERR_NO_RECORD = -7,
     ERR_LOCKED = -8,
     ERR_READ_ONLY = -9,
-    ERR_NOT_EDITING = -10
+    ERR_NOT_EDITING = -10,
+    ERR_DOMAIN = -11,
+    ERR_ENGINE_ON = -12,
+    ERR_ENGINE_OFF = -13
 };
 
 enum
@@ -44,9 +47,28 @@ typedef struct
 
 #define MAX_CONNECTIONS 64
 
+/* A text-mining domain's engines */
+enum
+{
+    CLASSIFIER_LEARNER,
+    CLASSIFIER,
+    VSM_MODEL_GENERATOR,
+    KEYWORD_EXTRACTOR,
+    ENGINE_COUNT
+};
+
+typedef struct Domain
+{
+    int handle;
+    bool on[ENGINE_COUNT];
+    struct Domain *next;
+} Domain;
+
 typedef struct
 {
     sqlite3 *db;
+    Domain *domains;
+    int searchers;
 } Connection;
 
 /* Slot 0 stays unused: a connection handle is its slot number. */
@@ -899,4 +921,129 @@ int TPI_ValidateQuery(STRU_RECORDSET *rs)
     int result = sqlite3_prepare_v2(connections[rs->con].db, rs->sql, -1, &stmt, NULL) == SQLITE_OK ? 0 : ERR_SQL;
     sqlite3_finalize(stmt);
     return result;
+}
+
+/* Finds the connection's domain with the given handle, which any handle >= 0 names. */
+static int find_domain(void *h, int hDomain, Domain **domain)
+{
+    Connection *c = connection(h);
+    if (c == NULL)
+    {
+        return ERR_CONNECTION;
+    }
+    if (hDomain < 0)
+    {
+        return ERR_DOMAIN;
+    }
+    for (*domain = c->domains; *domain != NULL && (*domain)->handle != hDomain; *domain = (*domain)->next)
+    {
+    }
+    if (*domain == NULL)
+    {
+        *domain = calloc(1, sizeof **domain);
+        (*domain)->handle = hDomain;
+        (*domain)->next = c->domains;
+        c->domains = *domain;
+    }
+    return 0;
+}
+
+/* Checks that an engine of the domain is on (or off, with wasOn false), then turns it on or off. */
+static int set_engine(void *h, int hDomain, int engine, bool wasOn, bool on)
+{
+    Domain *domain;
+    int result = find_domain(h, hDomain, &domain);
+    if (result < 0)
+    {
+        return result;
+    }
+    if (domain->on[engine] != wasOn)
+    {
+        return wasOn ? ERR_ENGINE_OFF : ERR_ENGINE_ON;
+    }
+    domain->on[engine] = on;
+    return 0;
+}
+
+int TPI_TM_CloseDomain(void *h, int hDomain)
+{
+    Domain *domain;
+    int result = find_domain(h, hDomain, &domain);
+    if (result == 0)
+    {
+        memset(domain->on, 0, sizeof domain->on);
+    }
+    return result;
+}
+
+int TPI_TM_SimSearcher_Begin(void *h, int hDomain)
+{
+    Domain *domain;
+    int result = find_domain(h, hDomain, &domain);
+    return result < 0 ? result : ++connection(h)->searchers;
+}
+
+int TPI_TM_TextClassifierLearner_Init(void *h, int hDomain, int cType, int flag)
+{
+    (void)cType;
+    (void)flag;
+    return set_engine(h, hDomain, CLASSIFIER_LEARNER, false, true);
+}
+
+int TPI_TM_TextClassifierLearner_ShutDown(void *h, int hDomain)
+{
+    return set_engine(h, hDomain, CLASSIFIER_LEARNER, true, false);
+}
+
+int TPI_TM_TextClassifierLearner_AddStructralSample_Begin(void *h, int hDomain)
+{
+    return set_engine(h, hDomain, CLASSIFIER_LEARNER, true, true);
+}
+
+int TPI_TM_TextClassifier_Init(void *h, int hDomain, int cType, int refuseRecognizeThreshold)
+{
+    (void)cType;
+    (void)refuseRecognizeThreshold;
+    return set_engine(h, hDomain, CLASSIFIER, false, true);
+}
+
+int TPI_TM_TextClassifier_ShutDown(void *h, int hDomain, int tcType)
+{
+    (void)tcType;
+    return set_engine(h, hDomain, CLASSIFIER, true, false);
+}
+
+int TPI_TM_TextClassifier_AddStructralSample_Begin(void *h, int hDomain)
+{
+    return set_engine(h, hDomain, CLASSIFIER, true, true);
+}
+
+int TPI_TM_VSMModelGenerator_Init(void *h, int hDomain)
+{
+    return set_engine(h, hDomain, VSM_MODEL_GENERATOR, false, true);
+}
+
+int TPI_TM_VSMModelGenerator_ShutDown(void *h, int hDomain)
+{
+    return set_engine(h, hDomain, VSM_MODEL_GENERATOR, true, false);
+}
+
+int TPI_TM_VSMModelGenerator_AddStructralSample_Begin(void *h, int hDomain)
+{
+    return set_engine(h, hDomain, VSM_MODEL_GENERATOR, true, true);
+}
+
+int TPI_TM_KeyWordExtrator_Init(void *h, int hDomain)
+{
+    return set_engine(h, hDomain, KEYWORD_EXTRACTOR, false, true);
+}
+
+int TPI_TM_KeyWordExtrator_ShutDown(void *h, int hDomain)
+{
+    return set_engine(h, hDomain, KEYWORD_EXTRACTOR, true, false);
+}
+
+int TPI_TM_KeyWordExtrator_AddStructralSample_Begin(void *h, int hDomain)
+{
+    return set_engine(h, hDomain, KEYWORD_EXTRACTOR, true, true);
 }
