@@ -21,15 +21,14 @@ enum
     ERR_LOGIN = -2,
     ERR_CONNECTION = -3,
     ERR_SQL = -4,
-    ERR_RECORDSET = -5,
-    ERR_FIELD = -6,
-    ERR_NO_RECORD = -7,
-    ERR_LOCKED = -8,
-    ERR_READ_ONLY = -9,
-    ERR_NOT_EDITING = -10,
-    ERR_DOMAIN = -11,
-    ERR_ENGINE_ON = -12,
-    ERR_ENGINE_OFF = -13
+    ERR_FIELD = -5,
+    ERR_NO_RECORD = -6,
+    ERR_LOCKED = -7,
+    ERR_READ_ONLY = -8,
+    ERR_NOT_EDITING = -9,
+    ERR_DOMAIN = -10,
+    ERR_ENGINE_ON = -11,
+    ERR_ENGINE_OFF = -12
 };
 
 enum
@@ -763,10 +762,10 @@ int TPI_Update(STRU_RECORDSET *rs)
 {
     sqlite3_str *columns, *values;
     sqlite3_int64 rowid;
-    int result;
-    if (rs->editing == EDIT_NONE)
+    int result = rs->editing == EDIT_NONE ? ERR_NOT_EDITING : check_writable(rs, rs->editing == EDIT_CHANGE);
+    if (result < 0)
     {
-        return ERR_NOT_EDITING;
+        return result;
     }
     columns = sqlite3_str_new(NULL);
     values = sqlite3_str_new(NULL);

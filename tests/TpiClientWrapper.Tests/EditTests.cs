@@ -53,7 +53,7 @@ namespace TpiClientWrapper.Tests
         }
 
         [Fact]
-        public void SettingValuesNeedsAnEditAndAKnownField()
+        public void EditingNeedsAnEditAKnownFieldAndARecord()
         {
             Client client = Server.Connect(Server.Books, "INSERT INTO book VALUES ('Dune', 1965)");
             RecordSet recordSet = Server.Open(client, "SELECT * FROM book");
@@ -65,6 +65,9 @@ namespace TpiClientWrapper.Tests
             recordSet.Edit();
             Assert.False(recordSet.SetValue("author", "Lem"));
             Assert.False(recordSet.SetValue(2, "Lem"));
+            Assert.True(recordSet.SetValue("year", "2000"));
+            recordSet.MoveNext();
+            Assert.False(recordSet.Update());
         }
 
         [Fact]

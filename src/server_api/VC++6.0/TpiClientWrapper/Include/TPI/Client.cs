@@ -408,7 +408,7 @@ namespace TPI
         /// <summary>
         /// 取出记录集的句柄到 m_hSet
         /// </summary>
-        /// <returns>false:未连接，或记录集已关闭、不属于本连接</returns>
+        /// <returns>false:未连接，或记录集已关闭</returns>
         private unsafe bool SelectRecordSet(RecordSet recordSet)
         {
             if (!IsConnected() || recordSet == null)
