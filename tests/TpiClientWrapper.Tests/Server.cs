@@ -10,10 +10,22 @@ namespace TpiClientWrapper.Tests
 {
     internal static class Server
     {
+        // Each run's database files, removed by the next run.
+        private static readonly string Folder = Path.Combine(Path.GetTempPath(), "TpiClientWrapper.Tests");
+
+        static Server()
+        {
+            if (Directory.Exists(Folder))
+            {
+                Directory.Delete(Folder, true);
+            }
+            Directory.CreateDirectory(Folder);
+        }
+
         // Connects a new client to a database file of its own, after running the given SQL on it.
         public static Client Connect(params string[] sql)
         {
-            string path = Path.Combine(Path.GetTempPath(), "tpi-test-" + Guid.NewGuid().ToString("N") + ".db");
+            string path = Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".db");
             Environment.SetEnvironmentVariable("TPI_DATABASE", path);
             Client client = new Client();
             Assert.True(client.Connect());
