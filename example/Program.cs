@@ -6,6 +6,11 @@ class Program
 {
     static int Main(string[] args)
     {
+        if (args.Length == 0)
+        {
+            Console.WriteLine("usage: Example.exe SQL");
+            return 1;
+        }
         Client client = new Client();
         if (!client.Connect())
         {

@@ -1167,7 +1167,7 @@ internal partial class Module
         case TPI.IndexType.INDEX_NON:
             return 0;
         case TPI.IndexType.INDEX_UNIQ:
-            return 2;
+            return 1;
         }
         int result;
         if (indexType == TPI.IndexType.INDEX_NORMAL)

@@ -97,7 +97,7 @@ typedef struct
     bool editable; /* a SELECT over one table, whose rows carry their rowid */
     bool locked;
     int editing;
-    Row pending; /* the new or changed record; a NULL value is a field not set */
+    Row pending; /* the new or changed record, with the rowid it changes; a NULL value is a field not set */
     char **words; /* the search words: the quoted literals of the WHERE clause */
     int wordCount;
     char *prefix; /* hit-word marks */
@@ -166,7 +166,7 @@ static int count_schema(void *h, const char *type)
     {
         return ERR_CONNECTION;
     }
-    if (sqlite3_prepare_v2(c->db, "SELECT count(*) FROM sqlite_master WHERE type = ? AND name NOT LIKE 'sqlite_%'", -1, &stmt, NULL) == SQLITE_OK)
+    if (sqlite3_prepare_v2(c->db, "SELECT count(*) FROM sqlite_master WHERE type = ? AND name NOT LIKE 'sqlite\\_%' ESCAPE '\\'", -1, &stmt, NULL) == SQLITE_OK)
     {
         sqlite3_bind_text(stmt, 1, type, -1, SQLITE_STATIC);
         if (sqlite3_step(stmt) == SQLITE_ROW)
@@ -671,6 +671,7 @@ static int begin_edit(STRU_RECORDSET *rs, int mode)
     free_row(&rs->pending, rs->fieldCount);
     rs->pending.values = calloc((size_t)rs->fieldCount + 1, sizeof(char *));
     rs->pending.lens = calloc((size_t)rs->fieldCount + 1, sizeof(int));
+    rs->pending.rowid = mode == EDIT_CHANGE ? rs->rows[rs->cur].rowid : 0;
     rs->editing = mode;
     return 0;
 }
@@ -736,8 +737,8 @@ static int read_row(STRU_RECORDSET *rs, sqlite3_int64 rowid, Row *row)
     return result;
 }
 
-/* Runs SQL on the set's table, with the fields set in the pending record bound in order. */
-static int write_pending(STRU_RECORDSET *rs, char *text)
+/* Runs SQL on the set's table, with the fields set in the pending record bound in order; gives the rowid it wrote. */
+static int write_pending(STRU_RECORDSET *rs, char *text, sqlite3_int64 *rowid)
 {
     sqlite3_stmt *stmt;
     int result = ERR_SQL, n = 0;
@@ -750,7 +751,12 @@ static int write_pending(STRU_RECORDSET *rs, char *text)
                 sqlite3_bind_text(stmt, ++n, rs->pending.values[i], rs->pending.lens[i], SQLITE_TRANSIENT);
             }
         }
-        result = sqlite3_step(stmt) == SQLITE_DONE ? 0 : ERR_SQL;
+        int step = sqlite3_step(stmt);
+        if (step == SQLITE_ROW)
+        {
+            *rowid = sqlite3_column_int64(stmt, 0);
+        }
+        result = step == SQLITE_ROW ? 0 : step == SQLITE_DONE ? ERR_NO_RECORD : ERR_SQL;
     }
     sqlite3_finalize(stmt);
     sqlite3_free(text);
@@ -763,6 +769,10 @@ int TPI_Update(STRU_RECORDSET *rs)
     sqlite3_str *columns, *values;
     sqlite3_int64 rowid;
     int result = rs->editing == EDIT_NONE ? ERR_NOT_EDITING : check_writable(rs, rs->editing == EDIT_CHANGE);
+    if (result == 0 && rs->editing == EDIT_CHANGE && rs->rows[rs->cur].rowid != rs->pending.rowid)
+    {
+        result = ERR_NO_RECORD; /* the edit began on another record */
+    }
     if (result < 0)
     {
         return result;
@@ -781,14 +791,13 @@ int TPI_Update(STRU_RECORDSET *rs)
     char *names = sqlite3_str_finish(columns), *marks = sqlite3_str_finish(values);
     if (rs->editing == EDIT_ADD)
     {
-        result = write_pending(rs, names == NULL ? sqlite3_mprintf("INSERT INTO \"%w\" DEFAULT VALUES", rs->table)
-                                                 : sqlite3_mprintf("INSERT INTO \"%w\" (%s) VALUES (%s)", rs->table, names, marks));
-        rowid = sqlite3_last_insert_rowid(connections[rs->con].db);
+        result = write_pending(rs, names == NULL ? sqlite3_mprintf("INSERT INTO \"%w\" DEFAULT VALUES RETURNING rowid", rs->table)
+                                                 : sqlite3_mprintf("INSERT INTO \"%w\" (%s) VALUES (%s) RETURNING rowid", rs->table, names, marks), &rowid);
     }
     else
     {
         rowid = rs->rows[rs->cur].rowid;
-        result = names == NULL ? 0 : write_pending(rs, sqlite3_mprintf("UPDATE \"%w\" SET (%s) = (%s) WHERE rowid = %lld", rs->table, names, marks, rowid));
+        result = names == NULL ? 0 : write_pending(rs, sqlite3_mprintf("UPDATE \"%w\" SET (%s) = (%s) WHERE rowid = %lld RETURNING rowid", rs->table, names, marks, rowid), &rowid);
     }
     sqlite3_free(names);
     sqlite3_free(marks);

@@ -15,6 +15,9 @@ namespace TpiClientWrapper.Tests
             Assert.Equal(1, client.GetViewCount());
             Assert.True(client.RefreshTable());
             Assert.Equal(2, client.USP_GetTableCount(0));
+
+            Server.Open(client, "CREATE TABLE sqlite1 (a)").Close();
+            Assert.Equal(3, client.GetTableCount());
         }
 
         [Fact]

@@ -87,5 +87,34 @@ namespace TpiClientWrapper.Tests
             Assert.True(recordSet.Delete());
             Assert.Empty(Server.Records(client, "SELECT * FROM book"));
         }
+
+        [Fact]
+        public void UpdateFollowsTheRecordItWrites()
+        {
+            Client client = Server.Connect("CREATE TABLE item (id INTEGER PRIMARY KEY, name TEXT)", "INSERT INTO item VALUES (1, 'a'), (2, 'b')");
+            RecordSet recordSet = Server.Open(client, "SELECT * FROM item");
+
+            Assert.True(recordSet.Edit());
+            Assert.True(recordSet.SetValue("id", "7"));
+            Assert.True(recordSet.Update());
+            Assert.Equal("7", recordSet.GetValue("id"));
+            Assert.Equal("a", recordSet.GetValue("name"));
+
+            // An edit is not written to the record moved to after it began.
+            Assert.True(recordSet.Edit());
+            Assert.True(recordSet.SetValue("name", "x"));
+            Assert.True(recordSet.MoveNext());
+            Assert.False(recordSet.Update());
+            Assert.Equal("b", recordSet.GetValue("name"));
+
+            // The record is gone from the table once another set deletes it.
+            RecordSet other = Server.Open(client, "SELECT * FROM item WHERE id = 2");
+            Assert.True(other.Delete());
+            Assert.True(recordSet.Edit());
+            Assert.True(recordSet.SetValue("name", "c"));
+            Assert.False(recordSet.Update());
+            Assert.Equal("b", recordSet.GetValue("name"));
+            Assert.Equal(new[] { "7|a" }, Server.Records(client, "SELECT * FROM item"));
+        }
     }
 }

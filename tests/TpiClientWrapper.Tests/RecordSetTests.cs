@@ -43,6 +43,12 @@ namespace TpiClientWrapper.Tests
             Assert.False(recordSet.MoveNext());
             Assert.Null(recordSet.GetValue(0));
             Assert.Null(recordSet.GetQuerySql());
+
+            // A read loop ends on a closed or never opened set.
+            Assert.True(recordSet.IsEOF());
+            Assert.True(recordSet.IsBOF());
+            Assert.True(new RecordSet(-1).IsEOF());
+            Assert.True(new RecordSet(-1).IsBOF());
         }
 
         [Fact]

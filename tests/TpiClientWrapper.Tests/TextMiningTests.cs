@@ -72,5 +72,19 @@ namespace TpiClientWrapper.Tests
             Assert.Equal(0, client.TM_CloseDomain(5));
             Assert.Equal(0, client.TM_KeyWordExtrator_Init(5));
         }
+
+        [Fact]
+        public void UnconnectedClientFailsEachCall()
+        {
+            Client client = new Client();
+            foreach (Func<int, int>[] engine in Engines(client))
+            {
+                Assert.True(engine[0](3) < 0);
+                Assert.True(engine[1](3) < 0);
+                Assert.True(engine[2](3) < 0);
+            }
+            Assert.True(client.TM_SimSearcher_Begin(3) < 0);
+            Assert.True(client.TM_CloseDomain(3) < 0);
+        }
     }
 }

@@ -120,12 +120,12 @@ namespace TPI
 
         public unsafe bool IsEOF(RecordSet recordSet)
         {
-            return SelectRecordSet(recordSet) && Module.TPI_IsEOF(m_hSet);
+            return !SelectRecordSet(recordSet) || Module.TPI_IsEOF(m_hSet);
         }
 
         public unsafe bool IsBOF(RecordSet recordSet)
         {
-            return SelectRecordSet(recordSet) && Module.TPI_IsBOF(m_hSet);
+            return !SelectRecordSet(recordSet) || Module.TPI_IsBOF(m_hSet);
         }
 
         public unsafe bool AddNew(RecordSet recordSet)

@@ -297,14 +297,14 @@ namespace TPI
         public bool IsEOF()
         {
             if (connection == null)
-                return false;
+                return true;
             return connection.IsEOF(this);
         }
 
         public bool IsBOF()
         {
             if (connection == null)
-                return false;
+                return true;
             return connection.IsBOF(this);
         }
         public bool AddNew()
@@ -579,7 +579,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_CloseDomain(m_hConn, hDomain);
             if (value != 0)
@@ -593,7 +593,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_SimSearcher_Begin(m_hConn, hDomain);
             if (value < 0)
@@ -607,7 +607,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_TextClassifierLearner_Init(m_hConn, hDomain, nCType, false);
             if (value != 0)
@@ -621,7 +621,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_TextClassifierLearner_ShutDown(m_hConn, hDomain);
             if (value != 0)
@@ -636,7 +636,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_TextClassifierLearner_AddStructralSample_Begin(m_hConn, hDomain);
             if (value != 0)
@@ -650,7 +650,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_TextClassifier_Init(m_hConn, hDomain, nCType, nRefuseRecognizeThreshold);
             if (value != 0)
@@ -664,7 +664,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_TextClassifier_ShutDown(m_hConn, hDomain, nTCType);
             if (value != 0)
@@ -678,7 +678,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_TextClassifier_AddStructralSample_Begin(m_hConn, hDomain);
             if (value != 0)
@@ -692,7 +692,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_VSMModelGenerator_Init(m_hConn, hDomain);
             if (value != 0)
@@ -706,7 +706,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_VSMModelGenerator_ShutDown(m_hConn, hDomain);
             if (value != 0)
@@ -720,7 +720,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_VSMModelGenerator_AddStructralSample_Begin(m_hConn, hDomain);
             if (value != 0)
@@ -734,7 +734,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_KeyWordExtrator_Init(m_hConn, hDomain);
             if (value != 0)
@@ -748,7 +748,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_KeyWordExtrator_ShutDown(m_hConn, hDomain);
             if (value != 0)
@@ -762,7 +762,7 @@ namespace TPI
         {
             if (!IsConnected())
             {
-                return 0;
+                return -1;
             }
             int value = Module.TPI_TM_KeyWordExtrator_AddStructralSample_Begin(m_hConn, hDomain);
             if (value != 0)
