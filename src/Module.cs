@@ -1192,15 +1192,15 @@ internal partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL._ATL_SAFE_ALLOCA_IMPL.d* kt(ATL._ATL_SAFE_ALLOCA_IMPL.d* h)
+    public static unsafe ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* kt(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* h)
     {
         *(int*)h = 0;
         return h;
     }
 
-    public static unsafe void* ku(ATL._ATL_SAFE_ALLOCA_IMPL.d* h, uint nRequestedSize)
+    public static unsafe void* ku(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* h, uint nRequestedSize)
     {
-        ATL._ATL_SAFE_ALLOCA_IMPL.d.CAtlSafeAllocBufferNode* node = (ATL._ATL_SAFE_ALLOCA_IMPL.d.CAtlSafeAllocBufferNode*)Module.malloc(nRequestedSize + 8u);
+        ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode* node = (ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode*)Module.malloc(nRequestedSize + 8u);
         if (node == null)
         {
             return null;
@@ -1211,13 +1211,13 @@ internal partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.i* la(ATL.i* h)
+    public static unsafe ATL.CTempBuffer* la(ATL.CTempBuffer* h)
     {
         *(int*)h = 0;
         return h;
     }
 
-    public static unsafe void lb(ATL.i* h)
+    public static unsafe void lb(ATL.CTempBuffer* h)
     {
         if (*(int*)h != (int)((byte*)h + 4))
         {
@@ -1225,12 +1225,12 @@ internal partial class Module
         }
     }
 
-    public static unsafe sbyte* lc(ATL.i* h)
+    public static unsafe sbyte* lc(ATL.CTempBuffer* h)
     {
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe sbyte* ld(ATL.i* h, uint nElements)
+    public static unsafe sbyte* ld(ATL.CTempBuffer* h, uint nElements)
     {
         if (nElements > 128u)
         {
@@ -1244,7 +1244,7 @@ internal partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.az* le(ATL.az* h)
+    public static unsafe ATL.CSimpleArray* le(ATL.CSimpleArray* h)
     {
         *(int*)h = 0;
         *(int*)((byte*)h + 4) = 0;
@@ -1252,7 +1252,7 @@ internal partial class Module
         return h;
     }
 
-    public static unsafe void lf(ATL.az* h)
+    public static unsafe void lf(ATL.CSimpleArray* h)
     {
         uint data = (uint)(*(int*)h);
         if (data != 0)
@@ -1264,12 +1264,12 @@ internal partial class Module
         *(int*)((byte*)h + 8) = 0;
     }
 
-    public static unsafe int lg(ATL.az* h)
+    public static unsafe int lg(ATL.CSimpleArray* h)
     {
         return *(int*)((byte*)h + 4);
     }
 
-    public static unsafe void lh(ATL.az* h)
+    public static unsafe void lh(ATL.CSimpleArray* h)
     {
         uint data = (uint)(*(int*)h);
         if (data != 0)
@@ -1281,7 +1281,7 @@ internal partial class Module
         *(int*)((byte*)h + 8) = 0;
     }
 
-    public static unsafe ushort* li(ATL.az* h, int nIndex)
+    public static unsafe ushort* li(ATL.CSimpleArray* h, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((byte*)h + 4))
         {
@@ -1291,7 +1291,7 @@ internal partial class Module
         return null;
     }
 
-    public static unsafe void lk(ATL.ao* h)
+    public static unsafe void lk(ATL.CW2A* h)
     {
         uint buffer = (uint)(*(int*)h);
         if ((int)buffer != (int)((byte*)h + 4))
@@ -1300,41 +1300,26 @@ internal partial class Module
         }
     }
 
-    public static unsafe sbyte* ll(ATL.ao* h)
+    public static unsafe sbyte* ll(ATL.CW2A* h)
     {
         return (sbyte*)(*(int*)h);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.aq* lm(ATL.aq* h, ATL.aq* strSrc)
+    public static unsafe ATL.CStringT* lm(ATL.CStringT* h, ATL.CStringT* strSrc)
     {
         ATL.CStringData* data = Module.mq((ATL.CStringData*)(*(int*)strSrc - 16));
         *(int*)h = (int)((byte*)data + 16);
         return h;
     }
 
-    public static unsafe ATL.aq* lo(ATL.aq* h, ATL.aq* strSrc)
+    public static unsafe ATL.CStringT* lo(ATL.CStringT* h, ATL.CStringT* strSrc)
     {
-        Module.ma((ATL.bh*)h, (ATL.bh*)strSrc);
+        Module.ma((ATL.CSimpleStringT*)h, (ATL.CSimpleStringT*)strSrc);
         return h;
     }
 
-    public static unsafe ATL.aq* lo(ATL.aq* h, sbyte* pszSrc)
-    {
-        int nLength;
-        if (pszSrc == null)
-        {
-            nLength = 0;
-        }
-        else
-        {
-            nLength = (int)Module.strlen(pszSrc);
-        }
-        Module.ml((ATL.bh*)h, pszSrc, nLength);
-        return h;
-    }
-
-    public static unsafe ATL.aq* lq(ATL.aq* h, sbyte* pszSrc)
+    public static unsafe ATL.CStringT* lo(ATL.CStringT* h, sbyte* pszSrc)
     {
         int nLength;
         if (pszSrc == null)
@@ -1345,16 +1330,31 @@ internal partial class Module
         {
             nLength = (int)Module.strlen(pszSrc);
         }
-        Module.mi((ATL.bh*)h, pszSrc, nLength);
+        Module.ml((ATL.CSimpleStringT*)h, pszSrc, nLength);
         return h;
     }
 
-    public static unsafe sbyte* lr(ATL.bh* h)
+    public static unsafe ATL.CStringT* lq(ATL.CStringT* h, sbyte* pszSrc)
+    {
+        int nLength;
+        if (pszSrc == null)
+        {
+            nLength = 0;
+        }
+        else
+        {
+            nLength = (int)Module.strlen(pszSrc);
+        }
+        Module.mi((ATL.CSimpleStringT*)h, pszSrc, nLength);
+        return h;
+    }
+
+    public static unsafe sbyte* lr(ATL.CSimpleStringT* h)
     {
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe sbyte* ls(ATL.bh* h)
+    public static unsafe sbyte* ls(ATL.CSimpleStringT* h)
     {
         ATL.CStringData* data = (ATL.CStringData*)(*(int*)h - 16);
         if (*(int*)((byte*)data + 12) > 1)
@@ -1364,7 +1364,7 @@ internal partial class Module
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe sbyte* ls(ATL.bh* h, int nMinBufferLength)
+    public static unsafe sbyte* ls(ATL.CSimpleStringT* h, int nMinBufferLength)
     {
         ATL.CStringData* data = (ATL.CStringData*)(*(int*)h - 16);
         if ((1 - *(int*)((byte*)data + 12) | *(int*)((byte*)data + 8) - nMinBufferLength) < 0)
@@ -1374,7 +1374,7 @@ internal partial class Module
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe sbyte* lv(ATL.i* h, uint nBytes)
+    public static unsafe sbyte* lv(ATL.CTempBuffer* h, uint nBytes)
     {
         if (nBytes > 128u)
         {
@@ -1387,12 +1387,12 @@ internal partial class Module
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe void lw(ATL.i* h)
+    public static unsafe void lw(ATL.CTempBuffer* h)
     {
         Module.free((void*)(*(int*)h));
     }
 
-    public static unsafe void lx(ATL.ao* h, ushort* psz, uint nCodePage)
+    public static unsafe void lx(ATL.CW2A* h, ushort* psz, uint nCodePage)
     {
         if (psz == null)
         {
@@ -1417,14 +1417,14 @@ internal partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.bh* ly(ATL.bh* h, ATL.bh* strSrc)
+    public static unsafe ATL.CSimpleStringT* ly(ATL.CSimpleStringT* h, ATL.CSimpleStringT* strSrc)
     {
         ATL.CStringData* data = (ATL.CStringData*)(*(int*)strSrc - 16);
         *(int*)h = (int)((byte*)Module.mq(data) + 16);
         return h;
     }
 
-    public static unsafe ATL.bh* ma(ATL.bh* h, sbyte* pszSrc)
+    public static unsafe ATL.CSimpleStringT* ma(ATL.CSimpleStringT* h, sbyte* pszSrc)
     {
         int nLength;
         if (pszSrc == null)
@@ -1439,7 +1439,7 @@ internal partial class Module
         return h;
     }
 
-    public static unsafe ATL.bh* mb(ATL.bh* h, sbyte* pszSrc)
+    public static unsafe ATL.CSimpleStringT* mb(ATL.CSimpleStringT* h, sbyte* pszSrc)
     {
         int nLength;
         if (pszSrc == null)
@@ -1454,12 +1454,12 @@ internal partial class Module
         return h;
     }
 
-    public static unsafe ATL.CStringData* md(ATL.bh* h)
+    public static unsafe ATL.CStringData* md(ATL.CSimpleStringT* h)
     {
         return (ATL.CStringData*)(*(int*)h - 16);
     }
 
-    public static unsafe sbyte* me(ATL.bh* h, int nLength)
+    public static unsafe sbyte* me(ATL.CSimpleStringT* h, int nLength)
     {
         ATL.CStringData* data = (ATL.CStringData*)(*(int*)h - 16);
         if ((1 - *(int*)((byte*)data + 12) | *(int*)((byte*)data + 8) - nLength) < 0)
@@ -1469,12 +1469,12 @@ internal partial class Module
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe void* mg(ATL._ATL_SAFE_ALLOCA_IMPL.d.CAtlSafeAllocBufferNode* h)
+    public static unsafe void* mg(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode* h)
     {
         return (void*)((byte*)h + 8);
     }
 
-    public static unsafe void mh(ATL.i* h, uint nBytes)
+    public static unsafe void mh(ATL.CTempBuffer* h, uint nBytes)
     {
         void* buffer = Module.malloc(nBytes);
         if (buffer == null)
@@ -1484,7 +1484,7 @@ internal partial class Module
         *(int*)h = (int)buffer;
     }
 
-    public static unsafe void mi(ATL.bh* h, sbyte* pszSrc)
+    public static unsafe void mi(ATL.CSimpleStringT* h, sbyte* pszSrc)
     {
         int nLength;
         if (pszSrc == null)
@@ -1498,12 +1498,12 @@ internal partial class Module
         Module.mi(h, pszSrc, nLength);
     }
 
-    public static unsafe sbyte* mj(ATL.bh* h)
+    public static unsafe sbyte* mj(ATL.CSimpleStringT* h)
     {
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe void ml(ATL.bh* h, sbyte* pszSrc)
+    public static unsafe void ml(ATL.CSimpleStringT* h, sbyte* pszSrc)
     {
         int nLength;
         if (pszSrc == null)
@@ -1522,12 +1522,12 @@ internal partial class Module
         Module.ih(-2147024882);
     }
 
-    public static unsafe void mo(ATL.bh* h, ATL.CStringData* pData)
+    public static unsafe void mo(ATL.CSimpleStringT* h, ATL.CStringData* pData)
     {
         *(int*)h = (int)((byte*)pData + 16);
     }
 
-    public static unsafe void mp(ATL.bh* h, int nLength)
+    public static unsafe void mp(ATL.CSimpleStringT* h, int nLength)
     {
         ATL.CStringData* data = (ATL.CStringData*)(*(int*)h - 16);
         int length = *(int*)((byte*)data + 4);

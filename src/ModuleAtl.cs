@@ -14,21 +14,21 @@ internal partial class Module
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-    public extern static unsafe void mc(ATL.bh* p0, int p1);
+    public extern static unsafe void mc(ATL.CSimpleStringT* p0, int p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-    public extern static unsafe void mv(ATL.bh* p0, int p1);
+    public extern static unsafe void mv(ATL.CSimpleStringT* p0, int p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-    public extern static unsafe void ml(ATL.bh* p0, sbyte* p1, int p2);
+    public extern static unsafe void ml(ATL.CSimpleStringT* p0, sbyte* p1, int p2);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-    public extern static unsafe void mi(ATL.bh* p0, sbyte* p1, int p2);
+    public extern static unsafe void mi(ATL.CSimpleStringT* p0, sbyte* p1, int p2);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurityAttribute]
-    public extern static unsafe void ma(ATL.bh* p0, ATL.bh* p1);
+    public extern static unsafe void ma(ATL.CSimpleStringT* p0, ATL.CSimpleStringT* p1);
 }

@@ -28,7 +28,7 @@ internal unsafe struct TPI_LOGIN_PARA
 /// <summary>
 /// Client 打开的记录集句柄，共 MaxRecordSetNumber 个
 /// </summary>
-internal unsafe struct ar
+internal unsafe struct RecordSetHandles
 {
     public fixed long RecordSets[512];
 }
@@ -46,16 +46,16 @@ namespace ATL
     internal struct CStringData { }
     internal struct CTime { }
     internal struct CFileTimeSpan { }
-    internal struct i { }
-    internal struct az { }
-    internal struct ao { }
-    internal struct aq { }
-    internal struct bh { }
+    internal struct CTempBuffer { }
+    internal struct CSimpleArray { }
+    internal struct CW2A { }
+    internal struct CStringT { }
+    internal struct CSimpleStringT { }
 }
 
 namespace ATL._ATL_SAFE_ALLOCA_IMPL
 {
-    internal struct d
+    internal struct CAtlSafeAllocBufferManager
     {
         internal struct CAtlSafeAllocBufferNode { }
     }

@@ -477,7 +477,7 @@ namespace TPI
         private unsafe void* m_hConn;
         private unsafe STRU_RECORDSET* m_hSet;
         private const int MaxRecordSetNumber = 512;
-        private ar m_RecordSetsBuffer;
+        private RecordSetHandles m_RecordSetsBuffer;
         private int m_PosOfRecordBuffer;
 	    int m_nLastErrorCode;
 	    string m_tableNameToBeAppend;
