@@ -747,34 +747,34 @@ internal partial class Module
         return (void*)Module.InterlockedExchange((int*)pp, (int)pNew);
     }
 
-    public static unsafe void* hx(uint nBytes)
+    public static unsafe void* CCRTAllocator_Allocate(uint nBytes)
     {
         return Module.malloc(nBytes);
     }
 
-    public static unsafe void hy(void* p)
+    public static unsafe void CCRTAllocator_Free(void* p)
     {
         Module.free(p);
     }
 
-    public static unsafe uint ib()
+    public static unsafe uint AtlGetConversionACP()
     {
         return 3u;
     }
 
-    public static unsafe void ie(uint dwExceptionCode, uint dwExceptionFlags)
+    public static unsafe void AtlRaiseException(uint dwExceptionCode, uint dwExceptionFlags)
     {
         Module.RaiseException(dwExceptionCode, dwExceptionFlags, 0u, null);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.CAtlException* ig(ATL.CAtlException* h, int hr)
+    public static unsafe ATL.CAtlException* CAtlException_Construct(ATL.CAtlException* h, int hr)
     {
         *(int*)h = hr;
         return h;
     }
 
-    public static unsafe void ii()
+    public static unsafe void AtlThrowLastWin32()
     {
         uint error = Module.GetLastError();
         uint hr;
@@ -786,10 +786,10 @@ internal partial class Module
         {
             hr = ((error & 65535u) | 2147942400u);
         }
-        Module.ih((int)hr);
+        Module.AtlThrow((int)hr);
     }
 
-    public static unsafe int ik(ATL.CComCriticalSection* h)
+    public static unsafe int CComCriticalSection_Init(ATL.CComCriticalSection* h)
     {
         int result = 0;
         try
@@ -803,19 +803,19 @@ internal partial class Module
         return result;
     }
 
-    public static unsafe int il(ATL.CComCriticalSection* h)
+    public static unsafe int CComCriticalSection_Term(ATL.CComCriticalSection* h)
     {
         Module.DeleteCriticalSection((_RTL_CRITICAL_SECTION*)h);
         return 0;
     }
 
-    public static unsafe HINSTANCE__* im(ATL.CAtlBaseModule* h)
+    public static unsafe HINSTANCE__* CAtlBaseModule_GetModuleInstance(ATL.CAtlBaseModule* h)
     {
         return (HINSTANCE__*)(*(int*)((byte*)h + 4));
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.CComBSTR* ir(ATL.CComBSTR* h, ATL.CComBSTR* src)
+    public static unsafe ATL.CComBSTR* CComBSTR_CopyConstruct(ATL.CComBSTR* h, ATL.CComBSTR* src)
     {
         uint source = (uint)(*(int*)src);
         ushort* copy = null;
@@ -826,12 +826,12 @@ internal partial class Module
         *(int*)h = (int)copy;
         if (source != 0 && copy == null)
         {
-            Module.ih(-2147024882);
+            Module.AtlThrow(-2147024882);
         }
         return h;
     }
 
-    public static unsafe ushort* it(ATL.CComBSTR* h)
+    public static unsafe ushort* CComBSTR_Copy(ATL.CComBSTR* h)
     {
         uint bstr = (uint)(*(int*)h);
         if (bstr == 0)
@@ -842,13 +842,13 @@ internal partial class Module
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
-    public static unsafe bool iu(ATL.CComBSTR* h)
+    public static unsafe bool CComBSTR_IsNull(ATL.CComBSTR* h)
     {
         return *(int*)h == 0;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.CComVariant* iv(ATL.CComVariant* h, ATL.CComVariant* varSrc)
+    public static unsafe ATL.CComVariant* CComVariant_CopyConstruct(ATL.CComVariant* h, ATL.CComVariant* varSrc)
     {
         *(short*)h = 0;
         int hr = Module.VariantCopy((tagVARIANT*)h, (tagVARIANT*)varSrc);
@@ -860,12 +860,12 @@ internal partial class Module
         return h;
     }
 
-    public static unsafe int iw(ATL.CComVariant* h, tagVARIANT* pSrc)
+    public static unsafe int CComVariant_Copy(ATL.CComVariant* h, tagVARIANT* pSrc)
     {
         return Module.VariantCopy((tagVARIANT*)h, pSrc);
     }
 
-    public static unsafe void ix(ATL.CComVariant* h, tagVARIANT* pSrc)
+    public static unsafe void CComVariant_InternalCopy(ATL.CComVariant* h, tagVARIANT* pSrc)
     {
         int hr = Module.VariantCopy((tagVARIANT*)h, pSrc);
         if (hr < 0)
@@ -876,7 +876,7 @@ internal partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.CHandle* iy(ATL.CHandle* p, ATL.CHandle* h)
+    public static unsafe ATL.CHandle* CHandle_CopyConstruct(ATL.CHandle* p, ATL.CHandle* h)
     {
         *(int*)p = 0;
         void* handle = (void*)(*(int*)h);
@@ -885,19 +885,19 @@ internal partial class Module
         return p;
     }
 
-    public static unsafe void iz(ATL.CHandle* p, void* h)
+    public static unsafe void CHandle_Attach(ATL.CHandle* p, void* h)
     {
         *(int*)p = (int)h;
     }
 
-    public static unsafe void* ja(ATL.CHandle* h)
+    public static unsafe void* CHandle_Detach(ATL.CHandle* h)
     {
         void* handle = (void*)(*(int*)h);
         *(int*)h = 0;
         return handle;
     }
 
-    public static unsafe void jf(ATL._ATL_WIN_MODULE70* h)
+    public static unsafe void AtlWinModuleRemoveClassAtoms(ATL._ATL_WIN_MODULE70* h)
     {
         ATL._ATL_WIN_MODULE70* atoms = (ATL._ATL_WIN_MODULE70*)((byte*)h + 32);
         uint data = (uint)(*(int*)atoms);
@@ -911,7 +911,7 @@ internal partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.CRegKey* jh(ATL.CRegKey* h, ATL.CRegKey* key)
+    public static unsafe ATL.CRegKey* CRegKey_CopyConstruct(ATL.CRegKey* h, ATL.CRegKey* key)
     {
         *(int*)h = 0;
         HKEY__* hKey = (HKEY__*)(*(int*)key);
@@ -920,19 +920,19 @@ internal partial class Module
         return h;
     }
 
-    public static unsafe HKEY__* ji(ATL.CRegKey* h)
+    public static unsafe HKEY__* CRegKey_Detach(ATL.CRegKey* h)
     {
         HKEY__* hKey = (HKEY__*)(*(int*)h);
         *(int*)h = 0;
         return hKey;
     }
 
-    public static unsafe void jj(ATL.CRegKey* h, HKEY__* hKey)
+    public static unsafe void CRegKey_Attach(ATL.CRegKey* h, HKEY__* hKey)
     {
         *(int*)h = (int)hKey;
     }
 
-    public static unsafe int jl(ATL._ATL_WIN_MODULE70* pWinModule)
+    public static unsafe int AtlWinModuleInit(ATL._ATL_WIN_MODULE70* pWinModule)
     {
         if (pWinModule == null)
         {
@@ -943,40 +943,40 @@ internal partial class Module
             return -2147024809;
         }
         *(int*)((byte*)pWinModule + 28) = 0;
-        return Module.ik((ATL.CComCriticalSection*)((byte*)pWinModule + 4));
+        return Module.CComCriticalSection_Init((ATL.CComCriticalSection*)((byte*)pWinModule + 4));
     }
 
-    public static unsafe void* jm(ATL.CStringData* h)
+    public static unsafe void* CStringData_Data(ATL.CStringData* h)
     {
         return (void*)((byte*)h + 16);
     }
 
-    public static unsafe void jn(ATL.CStringData* h)
+    public static unsafe void CStringData_AddRef(ATL.CStringData* h)
     {
         Module.InterlockedIncrement((int*)((byte*)h + 12));
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
-    public static unsafe bool jo(ATL.CStringData* h)
+    public static unsafe bool CStringData_IsLocked(ATL.CStringData* h)
     {
         return *(int*)((byte*)h + 12) < 0;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
-    public static unsafe bool jp(ATL.CStringData* h)
+    public static unsafe bool CStringData_IsShared(ATL.CStringData* h)
     {
         return *(int*)((byte*)h + 12) > 1;
     }
 
-    public static unsafe void jr(void** ppThunk, void* pfnWin9x, void* pfnNT)
+    public static unsafe void InitPlatformThunk(void** ppThunk, void* pfnWin9x, void* pfnNT)
     {
-        if ((Module.dm & 1u) == 0u)
+        if ((Module.IsWin9xGuard & 1u) == 0u)
         {
-            Module.dm |= 1u;
-            Module.dl = (Module.GetVersion() >> 31 & 1u) != 0u;
+            Module.IsWin9xGuard |= 1u;
+            Module.IsWin9x = (Module.GetVersion() >> 31 & 1u) != 0u;
         }
         void* pfn;
-        if (Module.dl)
+        if (Module.IsWin9x)
         {
             pfn = pfnWin9x;
         }
@@ -987,20 +987,20 @@ internal partial class Module
         Module.InterlockedExchange((int*)ppThunk, (int)pfn);
     }
 
-    public static unsafe ATL.CTime* ke(ATL.CTime* h)
+    public static unsafe ATL.CTime* CTime_GetCurrentTime(ATL.CTime* h)
     {
         *(long*)h = Module._time64(null);
         return h;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.CTime* kf(ATL.CTime* h, long time)
+    public static unsafe ATL.CTime* CTime_Construct(ATL.CTime* h, long time)
     {
         *(long*)h = time;
         return h;
     }
 
-    public static unsafe int kh(ATL.CTime* h)
+    public static unsafe int CTime_GetYear(ATL.CTime* h)
     {
         tm* localTime = Module._localtime64((long*)h);
         int result;
@@ -1015,7 +1015,7 @@ internal partial class Module
         return result;
     }
 
-    public static unsafe int ki(ATL.CTime* h)
+    public static unsafe int CTime_GetMonth(ATL.CTime* h)
     {
         tm* localTime = Module._localtime64((long*)h);
         int result;
@@ -1030,7 +1030,7 @@ internal partial class Module
         return result;
     }
 
-    public static unsafe int kj(ATL.CTime* h)
+    public static unsafe int CTime_GetDay(ATL.CTime* h)
     {
         tm* localTime = Module._localtime64((long*)h);
         int result;
@@ -1045,7 +1045,7 @@ internal partial class Module
         return result;
     }
 
-    public static unsafe int kk(ATL.CTime* h)
+    public static unsafe int CTime_GetMinute(ATL.CTime* h)
     {
         tm* localTime = Module._localtime64((long*)h);
         int result;
@@ -1060,7 +1060,7 @@ internal partial class Module
         return result;
     }
 
-    public static unsafe int kl(ATL.CTime* h)
+    public static unsafe int CTime_GetSecond(ATL.CTime* h)
     {
         tm* localTime = Module._localtime64((long*)h);
         int result;
@@ -1076,13 +1076,13 @@ internal partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.CFileTimeSpan* km(ATL.CFileTimeSpan* h, ATL.CFileTimeSpan* span)
+    public static unsafe ATL.CFileTimeSpan* CFileTimeSpan_CopyConstruct(ATL.CFileTimeSpan* h, ATL.CFileTimeSpan* span)
     {
         *(long*)h = *(long*)span;
         return h;
     }
 
-    public static TPI.FieldDataType kn(int nFieldDataType)
+    public static TPI.FieldDataType ToFieldDataType(int nFieldDataType)
     {
         if (nFieldDataType == 0)
         {
@@ -1160,7 +1160,7 @@ internal partial class Module
         return (TPI.FieldDataType)result;
     }
 
-    public static int ko(TPI.IndexType indexType)
+    public static int ToNativeIndexType(TPI.IndexType indexType)
     {
         switch (indexType)
         {
@@ -1181,24 +1181,24 @@ internal partial class Module
         return result;
     }
 
-    public static unsafe int kr(STRU_RECORDSET* hSet, sbyte* pFieldName)
+    public static unsafe int GetColDataLenByFieldName(STRU_RECORDSET* hSet, sbyte* pFieldName)
     {
         return Module.TPI_GetColDataLenByFieldName((void*)(*(int*)((byte*)hSet + 16)), hSet, pFieldName);
     }
 
-    public static unsafe int ks(STRU_RECORDSET* hSet, int index)
+    public static unsafe int GetColDataLen(STRU_RECORDSET* hSet, int index)
     {
         return Module.TPI_GetColDataLen((void*)(*(int*)((byte*)hSet + 16)), hSet, index);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* kt(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* h)
+    public static unsafe ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* CAtlSafeAllocBufferManager_Construct(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* h)
     {
         *(int*)h = 0;
         return h;
     }
 
-    public static unsafe void* ku(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* h, uint nRequestedSize)
+    public static unsafe void* CAtlSafeAllocBufferManager_Allocate(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* h, uint nRequestedSize)
     {
         ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode* node = (ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode*)Module.malloc(nRequestedSize + 8u);
         if (node == null)
@@ -1211,30 +1211,30 @@ internal partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.CTempBuffer* la(ATL.CTempBuffer* h)
+    public static unsafe ATL.CTempBuffer* CTempBuffer_Construct(ATL.CTempBuffer* h)
     {
         *(int*)h = 0;
         return h;
     }
 
-    public static unsafe void lb(ATL.CTempBuffer* h)
+    public static unsafe void CTempBuffer_Destruct(ATL.CTempBuffer* h)
     {
         if (*(int*)h != (int)((byte*)h + 4))
         {
-            Module.lw(h);
+            Module.CTempBuffer_FreeHeap(h);
         }
     }
 
-    public static unsafe sbyte* lc(ATL.CTempBuffer* h)
+    public static unsafe sbyte* CTempBuffer_GetBuffer(ATL.CTempBuffer* h)
     {
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe sbyte* ld(ATL.CTempBuffer* h, uint nElements)
+    public static unsafe sbyte* CTempBuffer_Allocate(ATL.CTempBuffer* h, uint nElements)
     {
         if (nElements > 128u)
         {
-            Module.mh(h, nElements);
+            Module.CTempBuffer_AllocateHeap(h, nElements);
         }
         else
         {
@@ -1244,7 +1244,7 @@ internal partial class Module
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.CSimpleArray* le(ATL.CSimpleArray* h)
+    public static unsafe ATL.CSimpleArray* CSimpleArray_Construct(ATL.CSimpleArray* h)
     {
         *(int*)h = 0;
         *(int*)((byte*)h + 4) = 0;
@@ -1252,7 +1252,7 @@ internal partial class Module
         return h;
     }
 
-    public static unsafe void lf(ATL.CSimpleArray* h)
+    public static unsafe void CSimpleArray_Destruct(ATL.CSimpleArray* h)
     {
         uint data = (uint)(*(int*)h);
         if (data != 0)
@@ -1264,12 +1264,12 @@ internal partial class Module
         *(int*)((byte*)h + 8) = 0;
     }
 
-    public static unsafe int lg(ATL.CSimpleArray* h)
+    public static unsafe int CSimpleArray_GetSize(ATL.CSimpleArray* h)
     {
         return *(int*)((byte*)h + 4);
     }
 
-    public static unsafe void lh(ATL.CSimpleArray* h)
+    public static unsafe void CSimpleArray_RemoveAll(ATL.CSimpleArray* h)
     {
         uint data = (uint)(*(int*)h);
         if (data != 0)
@@ -1281,7 +1281,7 @@ internal partial class Module
         *(int*)((byte*)h + 8) = 0;
     }
 
-    public static unsafe ushort* li(ATL.CSimpleArray* h, int nIndex)
+    public static unsafe ushort* CSimpleArray_GetAt(ATL.CSimpleArray* h, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((byte*)h + 4))
         {
@@ -1291,7 +1291,7 @@ internal partial class Module
         return null;
     }
 
-    public static unsafe void lk(ATL.CW2A* h)
+    public static unsafe void CW2A_Destruct(ATL.CW2A* h)
     {
         uint buffer = (uint)(*(int*)h);
         if ((int)buffer != (int)((byte*)h + 4))
@@ -1300,41 +1300,26 @@ internal partial class Module
         }
     }
 
-    public static unsafe sbyte* ll(ATL.CW2A* h)
+    public static unsafe sbyte* CW2A_GetString(ATL.CW2A* h)
     {
         return (sbyte*)(*(int*)h);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.CStringT* lm(ATL.CStringT* h, ATL.CStringT* strSrc)
+    public static unsafe ATL.CStringT* CStringT_CopyConstruct(ATL.CStringT* h, ATL.CStringT* strSrc)
     {
-        ATL.CStringData* data = Module.mq((ATL.CStringData*)(*(int*)strSrc - 16));
+        ATL.CStringData* data = Module.CSimpleStringT_CloneData((ATL.CStringData*)(*(int*)strSrc - 16));
         *(int*)h = (int)((byte*)data + 16);
         return h;
     }
 
-    public static unsafe ATL.CStringT* lo(ATL.CStringT* h, ATL.CStringT* strSrc)
+    public static unsafe ATL.CStringT* CStringT_Assign(ATL.CStringT* h, ATL.CStringT* strSrc)
     {
-        Module.ma((ATL.CSimpleStringT*)h, (ATL.CSimpleStringT*)strSrc);
+        Module.CSimpleStringT_Assign((ATL.CSimpleStringT*)h, (ATL.CSimpleStringT*)strSrc);
         return h;
     }
 
-    public static unsafe ATL.CStringT* lo(ATL.CStringT* h, sbyte* pszSrc)
-    {
-        int nLength;
-        if (pszSrc == null)
-        {
-            nLength = 0;
-        }
-        else
-        {
-            nLength = (int)Module.strlen(pszSrc);
-        }
-        Module.ml((ATL.CSimpleStringT*)h, pszSrc, nLength);
-        return h;
-    }
-
-    public static unsafe ATL.CStringT* lq(ATL.CStringT* h, sbyte* pszSrc)
+    public static unsafe ATL.CStringT* CStringT_Assign(ATL.CStringT* h, sbyte* pszSrc)
     {
         int nLength;
         if (pszSrc == null)
@@ -1345,40 +1330,55 @@ internal partial class Module
         {
             nLength = (int)Module.strlen(pszSrc);
         }
-        Module.mi((ATL.CSimpleStringT*)h, pszSrc, nLength);
+        Module.CSimpleStringT_SetString((ATL.CSimpleStringT*)h, pszSrc, nLength);
         return h;
     }
 
-    public static unsafe sbyte* lr(ATL.CSimpleStringT* h)
+    public static unsafe ATL.CStringT* CStringT_AddAssign(ATL.CStringT* h, sbyte* pszSrc)
+    {
+        int nLength;
+        if (pszSrc == null)
+        {
+            nLength = 0;
+        }
+        else
+        {
+            nLength = (int)Module.strlen(pszSrc);
+        }
+        Module.CSimpleStringT_Append((ATL.CSimpleStringT*)h, pszSrc, nLength);
+        return h;
+    }
+
+    public static unsafe sbyte* CSimpleStringT_GetString(ATL.CSimpleStringT* h)
     {
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe sbyte* ls(ATL.CSimpleStringT* h)
+    public static unsafe sbyte* CSimpleStringT_GetBuffer(ATL.CSimpleStringT* h)
     {
         ATL.CStringData* data = (ATL.CStringData*)(*(int*)h - 16);
         if (*(int*)((byte*)data + 12) > 1)
         {
-            Module.mc(h, *(int*)((byte*)data + 4));
+            Module.CSimpleStringT_Fork(h, *(int*)((byte*)data + 4));
         }
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe sbyte* ls(ATL.CSimpleStringT* h, int nMinBufferLength)
+    public static unsafe sbyte* CSimpleStringT_GetBuffer(ATL.CSimpleStringT* h, int nMinBufferLength)
     {
         ATL.CStringData* data = (ATL.CStringData*)(*(int*)h - 16);
         if ((1 - *(int*)((byte*)data + 12) | *(int*)((byte*)data + 8) - nMinBufferLength) < 0)
         {
-            Module.mp(h, nMinBufferLength);
+            Module.CSimpleStringT_PrepareWrite2(h, nMinBufferLength);
         }
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe sbyte* lv(ATL.CTempBuffer* h, uint nBytes)
+    public static unsafe sbyte* CTempBuffer_AllocateBytes(ATL.CTempBuffer* h, uint nBytes)
     {
         if (nBytes > 128u)
         {
-            Module.mh(h, nBytes);
+            Module.CTempBuffer_AllocateHeap(h, nBytes);
         }
         else
         {
@@ -1387,12 +1387,12 @@ internal partial class Module
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe void lw(ATL.CTempBuffer* h)
+    public static unsafe void CTempBuffer_FreeHeap(ATL.CTempBuffer* h)
     {
         Module.free((void*)(*(int*)h));
     }
 
-    public static unsafe void lx(ATL.CW2A* h, ushort* psz, uint nCodePage)
+    public static unsafe void CW2A_Init(ATL.CW2A* h, ushort* psz, uint nCodePage)
     {
         if (psz == null)
         {
@@ -1407,24 +1407,24 @@ internal partial class Module
             *(int*)h = buffer;
             if (buffer == 0)
             {
-                Module.ih(-2147024882);
+                Module.AtlThrow(-2147024882);
             }
         }
         if (Module.WideCharToMultiByte(nCodePage, 0u, psz, length, (sbyte*)(*(int*)h), size, null, null) == 0)
         {
-            Module.ii();
+            Module.AtlThrowLastWin32();
         }
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe ATL.CSimpleStringT* ly(ATL.CSimpleStringT* h, ATL.CSimpleStringT* strSrc)
+    public static unsafe ATL.CSimpleStringT* CSimpleStringT_CopyConstruct(ATL.CSimpleStringT* h, ATL.CSimpleStringT* strSrc)
     {
         ATL.CStringData* data = (ATL.CStringData*)(*(int*)strSrc - 16);
-        *(int*)h = (int)((byte*)Module.mq(data) + 16);
+        *(int*)h = (int)((byte*)Module.CSimpleStringT_CloneData(data) + 16);
         return h;
     }
 
-    public static unsafe ATL.CSimpleStringT* ma(ATL.CSimpleStringT* h, sbyte* pszSrc)
+    public static unsafe ATL.CSimpleStringT* CSimpleStringT_Assign(ATL.CSimpleStringT* h, sbyte* pszSrc)
     {
         int nLength;
         if (pszSrc == null)
@@ -1435,11 +1435,11 @@ internal partial class Module
         {
             nLength = (int)Module.strlen(pszSrc);
         }
-        Module.ml(h, pszSrc, nLength);
+        Module.CSimpleStringT_SetString(h, pszSrc, nLength);
         return h;
     }
 
-    public static unsafe ATL.CSimpleStringT* mb(ATL.CSimpleStringT* h, sbyte* pszSrc)
+    public static unsafe ATL.CSimpleStringT* CSimpleStringT_AddAssign(ATL.CSimpleStringT* h, sbyte* pszSrc)
     {
         int nLength;
         if (pszSrc == null)
@@ -1450,41 +1450,41 @@ internal partial class Module
         {
             nLength = (int)Module.strlen(pszSrc);
         }
-        Module.mi(h, pszSrc, nLength);
+        Module.CSimpleStringT_Append(h, pszSrc, nLength);
         return h;
     }
 
-    public static unsafe ATL.CStringData* md(ATL.CSimpleStringT* h)
+    public static unsafe ATL.CStringData* CSimpleStringT_GetData(ATL.CSimpleStringT* h)
     {
         return (ATL.CStringData*)(*(int*)h - 16);
     }
 
-    public static unsafe sbyte* me(ATL.CSimpleStringT* h, int nLength)
+    public static unsafe sbyte* CSimpleStringT_PrepareWrite(ATL.CSimpleStringT* h, int nLength)
     {
         ATL.CStringData* data = (ATL.CStringData*)(*(int*)h - 16);
         if ((1 - *(int*)((byte*)data + 12) | *(int*)((byte*)data + 8) - nLength) < 0)
         {
-            Module.mp(h, nLength);
+            Module.CSimpleStringT_PrepareWrite2(h, nLength);
         }
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe void* mg(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode* h)
+    public static unsafe void* CAtlSafeAllocBufferNode_GetData(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode* h)
     {
         return (void*)((byte*)h + 8);
     }
 
-    public static unsafe void mh(ATL.CTempBuffer* h, uint nBytes)
+    public static unsafe void CTempBuffer_AllocateHeap(ATL.CTempBuffer* h, uint nBytes)
     {
         void* buffer = Module.malloc(nBytes);
         if (buffer == null)
         {
-            Module.ih(-2147024882);
+            Module.AtlThrow(-2147024882);
         }
         *(int*)h = (int)buffer;
     }
 
-    public static unsafe void mi(ATL.CSimpleStringT* h, sbyte* pszSrc)
+    public static unsafe void CSimpleStringT_Append(ATL.CSimpleStringT* h, sbyte* pszSrc)
     {
         int nLength;
         if (pszSrc == null)
@@ -1495,15 +1495,15 @@ internal partial class Module
         {
             nLength = (int)Module.strlen(pszSrc);
         }
-        Module.mi(h, pszSrc, nLength);
+        Module.CSimpleStringT_Append(h, pszSrc, nLength);
     }
 
-    public static unsafe sbyte* mj(ATL.CSimpleStringT* h)
+    public static unsafe sbyte* CSimpleStringT_ToPCXSTR(ATL.CSimpleStringT* h)
     {
         return (sbyte*)(*(int*)h);
     }
 
-    public static unsafe void ml(ATL.CSimpleStringT* h, sbyte* pszSrc)
+    public static unsafe void CSimpleStringT_SetString(ATL.CSimpleStringT* h, sbyte* pszSrc)
     {
         int nLength;
         if (pszSrc == null)
@@ -1514,20 +1514,20 @@ internal partial class Module
         {
             nLength = (int)Module.strlen(pszSrc);
         }
-        Module.ml(h, pszSrc, nLength);
+        Module.CSimpleStringT_SetString(h, pszSrc, nLength);
     }
 
-    public static unsafe void mn()
+    public static unsafe void CSimpleStringT_ThrowMemoryException()
     {
-        Module.ih(-2147024882);
+        Module.AtlThrow(-2147024882);
     }
 
-    public static unsafe void mo(ATL.CSimpleStringT* h, ATL.CStringData* pData)
+    public static unsafe void CSimpleStringT_Attach(ATL.CSimpleStringT* h, ATL.CStringData* pData)
     {
         *(int*)h = (int)((byte*)pData + 16);
     }
 
-    public static unsafe void mp(ATL.CSimpleStringT* h, int nLength)
+    public static unsafe void CSimpleStringT_PrepareWrite2(ATL.CSimpleStringT* h, int nLength)
     {
         ATL.CStringData* data = (ATL.CStringData*)(*(int*)h - 16);
         int length = *(int*)((byte*)data + 4);
@@ -1537,7 +1537,7 @@ internal partial class Module
         }
         if (*(int*)((byte*)data + 12) > 1)
         {
-            Module.mc(h, nLength);
+            Module.CSimpleStringT_Fork(h, nLength);
             return;
         }
         int allocLength = *(int*)((byte*)data + 8);
@@ -1558,15 +1558,15 @@ internal partial class Module
         {
             newLength = nLength;
         }
-        Module.mv(h, newLength);
+        Module.CSimpleStringT_Reallocate(h, newLength);
     }
 
-    public static unsafe void mt(sbyte* pchDest, sbyte* pchSrc, int nChars)
+    public static unsafe void CSimpleStringT_CopyCharsOverlapped(sbyte* pchDest, sbyte* pchSrc, int nChars)
     {
         Module.memmove((void*)pchDest, (void*)pchSrc, (uint)nChars);
     }
 
-    public static unsafe int mu(sbyte* psz)
+    public static unsafe int CSimpleStringT_StringLength(sbyte* psz)
     {
         if (psz == null)
         {

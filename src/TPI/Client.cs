@@ -192,7 +192,7 @@ namespace TPI
             }
             fixed (byte* pFieldName = GetAnsiBytes(fieldName))
             {
-                int len = CheckValue(Module.kr(m_hSet, (sbyte*)pFieldName));
+                int len = CheckValue(Module.GetColDataLenByFieldName(m_hSet, (sbyte*)pFieldName));
                 if (len < 0)
                 {
                     return null;
@@ -214,7 +214,7 @@ namespace TPI
             {
                 return null;
             }
-            int len = CheckValue(Module.ks(m_hSet, index));
+            int len = CheckValue(Module.GetColDataLen(m_hSet, index));
             if (len < 0)
             {
                 return null;
@@ -237,7 +237,7 @@ namespace TPI
             }
             fixed (byte* pFieldName = GetAnsiBytes(fieldName))
             {
-                return CheckValue(Module.kr(m_hSet, (sbyte*)pFieldName));
+                return CheckValue(Module.GetColDataLenByFieldName(m_hSet, (sbyte*)pFieldName));
             }
         }
 
@@ -247,7 +247,7 @@ namespace TPI
             {
                 return 0;
             }
-            return CheckValue(Module.ks(m_hSet, index));
+            return CheckValue(Module.GetColDataLen(m_hSet, index));
         }
 
         public unsafe int GetFieldCount(RecordSet recordSet)
@@ -280,7 +280,7 @@ namespace TPI
             {
                 return FieldDataType.FIELD_UNKNOWN;
             }
-            return Module.kn(nFieldDataType);
+            return Module.ToFieldDataType(nFieldDataType);
         }
 
         public unsafe bool SetHitWordMarkFlag(RecordSet recordSet, string prefix, string endfix)

@@ -84,7 +84,7 @@ typedef struct
 {
     char *sql;
     char *table; /* the one table that every field comes from, or NULL */
-    int con;     /* at byte offset 16: Module.kr and Module.ks read it back */
+    int con;     /* at byte offset 16: Module.GetColDataLenByFieldName and Module.GetColDataLen read it back */
     int fieldCount;
     char **names;
     char **columns; /* each field's column in the table */
@@ -105,7 +105,7 @@ typedef struct
     char *marked; /* the last value given with its marks */
 } STRU_RECORDSET;
 
-_Static_assert(offsetof(STRU_RECORDSET, con) == 16, "Module.kr reads the connection at offset 16");
+_Static_assert(offsetof(STRU_RECORDSET, con) == 16, "Module.GetColDataLen reads the connection at offset 16");
 
 static Connection *connection(void *h)
 {
