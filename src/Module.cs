@@ -899,7 +899,7 @@ internal partial class Module
 
     public static unsafe void AtlWinModuleRemoveClassAtoms(ATL._ATL_WIN_MODULE70* h)
     {
-        ATL._ATL_WIN_MODULE70* atoms = (ATL._ATL_WIN_MODULE70*)((byte*)h + 32);
+        ATL.CSimpleArray* atoms = (ATL.CSimpleArray*)((byte*)h + 32);
         uint data = (uint)(*(int*)atoms);
         if (data != 0)
         {
@@ -948,7 +948,7 @@ internal partial class Module
 
     public static unsafe void* CStringData_Data(ATL.CStringData* h)
     {
-        return (void*)((byte*)h + 16);
+        return (byte*)h + 16;
     }
 
     public static unsafe void CStringData_AddRef(ATL.CStringData* h)
@@ -1003,76 +1003,51 @@ internal partial class Module
     public static unsafe int CTime_GetYear(ATL.CTime* h)
     {
         tm* localTime = Module._localtime64((long*)h);
-        int result;
         if (localTime != null)
         {
-            result = *(int*)((byte*)localTime + 20) + 1900;
+            return *(int*)((byte*)localTime + 20) + 1900;
         }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return 0;
     }
 
     public static unsafe int CTime_GetMonth(ATL.CTime* h)
     {
         tm* localTime = Module._localtime64((long*)h);
-        int result;
         if (localTime != null)
         {
-            result = *(int*)((byte*)localTime + 16) + 1;
+            return *(int*)((byte*)localTime + 16) + 1;
         }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return 0;
     }
 
     public static unsafe int CTime_GetDay(ATL.CTime* h)
     {
         tm* localTime = Module._localtime64((long*)h);
-        int result;
         if (localTime != null)
         {
-            result = *(int*)((byte*)localTime + 12);
+            return *(int*)((byte*)localTime + 12);
         }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return 0;
     }
 
     public static unsafe int CTime_GetMinute(ATL.CTime* h)
     {
         tm* localTime = Module._localtime64((long*)h);
-        int result;
         if (localTime != null)
         {
-            result = *(int*)((byte*)localTime + 4);
+            return *(int*)((byte*)localTime + 4);
         }
-        else
-        {
-            result = -1;
-        }
-        return result;
+        return -1;
     }
 
     public static unsafe int CTime_GetSecond(ATL.CTime* h)
     {
         tm* localTime = Module._localtime64((long*)h);
-        int result;
         if (localTime != null)
         {
-            result = *(int*)localTime;
+            return *(int*)localTime;
         }
-        else
-        {
-            result = -1;
-        }
-        return result;
+        return -1;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -1148,16 +1123,11 @@ internal partial class Module
         {
             return TPI.FieldDataType.FIELD_MTEXT;
         }
-        int result;
-        if (nFieldDataType != 16)
+        if (nFieldDataType == 16)
         {
-            result = 17;
+            return TPI.FieldDataType.FIELD_MTEXTCHAR;
         }
-        else
-        {
-            result = 16;
-        }
-        return (TPI.FieldDataType)result;
+        return TPI.FieldDataType.FIELD_UNKNOWN;
     }
 
     public static int ToNativeIndexType(TPI.IndexType indexType)
@@ -1169,16 +1139,11 @@ internal partial class Module
         case TPI.IndexType.INDEX_UNIQ:
             return 1;
         }
-        int result;
         if (indexType == TPI.IndexType.INDEX_NORMAL)
         {
-            result = 2;
+            return 2;
         }
-        else
-        {
-            result = 0;
-        }
-        return result;
+        return 0;
     }
 
     public static unsafe int GetColDataLenByFieldName(STRU_RECORDSET* hSet, sbyte* pFieldName)
@@ -1207,7 +1172,7 @@ internal partial class Module
         }
         *(int*)node = *(int*)h;
         *(int*)h = (int)node;
-        return (void*)((byte*)node + 8);
+        return (byte*)node + 8;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -1471,7 +1436,7 @@ internal partial class Module
 
     public static unsafe void* CAtlSafeAllocBufferNode_GetData(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode* h)
     {
-        return (void*)((byte*)h + 8);
+        return (byte*)h + 8;
     }
 
     public static unsafe void CTempBuffer_AllocateHeap(ATL.CTempBuffer* h, uint nBytes)
@@ -1563,7 +1528,7 @@ internal partial class Module
 
     public static unsafe void CSimpleStringT_CopyCharsOverlapped(sbyte* pchDest, sbyte* pchSrc, int nChars)
     {
-        Module.memmove((void*)pchDest, (void*)pchSrc, (uint)nChars);
+        Module.memmove(pchDest, pchSrc, (uint)nChars);
     }
 
     public static unsafe int CSimpleStringT_StringLength(sbyte* psz)
