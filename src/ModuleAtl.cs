@@ -1,4 +1,4 @@
-// ATL's native code that Module's own helpers call. No job calls it.
+// ATL's native code that Module's own helpers call. Nothing outside Module calls it.
 internal partial class Module
 {
     public static uint IsWin9xGuard;
